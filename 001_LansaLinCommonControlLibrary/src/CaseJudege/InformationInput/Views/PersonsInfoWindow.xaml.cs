@@ -1,0 +1,19 @@
+namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.Views
+{
+    using System.Windows;
+    using System.Windows.Controls;
+
+    /// <summary>
+    /// PersonsInfoWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class PersonsInfoWindow : DevExpress.Xpf.Core.DXWindow
+    {
+        public PersonsInfoWindow()
+        {
+            InitializeComponent();
+            // Owned by the main window, so it stays in front of it and closes with it.
+            this.Owner = Application.Current.MainWindow;
+            this.WindowStartupLocation = WindowStartupLocation.CenterScreen;                      
+        }
+    }
+}
