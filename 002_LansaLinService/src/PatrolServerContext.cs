@@ -66,9 +66,7 @@ namespace LansaLin.Service
                     groupItem.Patroltimes = item.PatrolTimes;
                     groupItem.Patroltimeinterval = item.PatrolTimeInterval;
                     groupItem.Patrolno = item.PatrolNo;
-                    // Userid here and UserId on the request side are separate members of the
-                    // entity; the reply fills Userid only.
-                    groupItem.Userid = item.UserId;
+                    groupItem.UserId = item.UserId;
                     resultList.Add(groupItem);
                 }
             }

@@ -1,6 +1,5 @@
 namespace LansaLin.Service.Commons
 {
-    using LansaLin.Entities.Commons;
     using LansaLin.Entities.Entities;
     using System;
     using System.Configuration;

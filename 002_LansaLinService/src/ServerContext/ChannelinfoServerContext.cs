@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LansaLin.Utilities.Configuration;
 using System.Xml.XPath;
 
 namespace LansaLin.Service.ServerContext

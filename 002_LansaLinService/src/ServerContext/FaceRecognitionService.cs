@@ -5,7 +5,7 @@ using LansaLin.Service.ServerJsonModel.FaceReconition;
 using LansaLin.Tools;
 using LansaLin.Service.Commons;
 using System.IO;
-using LansaLin.Commons.LogHelper;
+using LansaLin.Commons;
 using LansaLin.Entities.Entities;
 using LansaLin.Models.Entities;
 

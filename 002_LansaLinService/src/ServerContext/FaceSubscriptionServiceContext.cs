@@ -8,7 +8,6 @@ using LansaLin.Service.JsonModel;
 using LansaLin.Service.ServerJsonModel.FaceSubscription;
 using LansaLin.Tools;
 using LansaLin.Utilities;
-using LansaLin.Utilities.Extensions;
 using WebSocketSharp;
 using System.Windows.Forms;
 

@@ -1,0 +1,17 @@
+namespace LansaLin.Models.Entities
+{
+    /// <summary>
+    /// A user or group that something is shared with; type 1 is a group, 2 a person.
+    /// </summary>
+    public class ShareUserModel
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+        public string nickName { get; set; }
+        public string pid { get; set; }
+        public int ssequence { get; set; }
+        public int type { get; set; }
+        public string policeno { get; set; }
+        public string postName { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace LansaLin.Models
+{
+    /// <summary>
+    /// A camera label.
+    /// </summary>
+    public class LabelModel
+    {
+        public string Id { get; set; }
+        public string Pid { get; set; }
+        public string Name { get; set; }
+    }
+}
