@@ -5,6 +5,7 @@ using LansaLin.Service.Commons;
 using LansaLin.Service.JsonModel;
 using LansaLin.Tools;
 using LansaLin.Entities;
+using LansaLin.Utilities.Common;
 using Com.Xh.XEye.Authority.Camera.Bean;
 using LansaLin.Service.Custom;
 using LansaLin.Models.Entities;

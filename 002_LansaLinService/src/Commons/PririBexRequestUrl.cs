@@ -1,5 +1,6 @@
 namespace LansaLin.Service.Commons
 {
+    using LansaLin.Entities.Commons;
     using LansaLin.Entities.Entities;
     using System;
     using System.Configuration;

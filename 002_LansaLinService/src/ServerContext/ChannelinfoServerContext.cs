@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using LansaLin.Utilities.Configuration;
 using System.Xml.XPath;
 
 namespace LansaLin.Service.ServerContext

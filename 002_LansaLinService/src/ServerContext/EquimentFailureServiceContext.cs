@@ -1,7 +1,9 @@
 using System;
+using LansaLin.Service.ServerJsonModel.EquimentFailure;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using LansaLin.Service.Commons;
+using LansaLin.Tools.Extensions;
 
 namespace LansaLin.Service.ServerContext
 {

@@ -8,6 +8,7 @@ using LansaLin.Service.JsonModel;
 using LansaLin.Service.ServerJsonModel.FaceSubscription;
 using LansaLin.Tools;
 using LansaLin.Utilities;
+using LansaLin.Utilities.Extensions;
 using WebSocketSharp;
 using System.Windows.Forms;
 

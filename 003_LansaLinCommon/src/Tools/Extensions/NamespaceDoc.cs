@@ -1,0 +1,10 @@
+namespace LansaLin.Tools.Extensions
+{
+    /// <summary>
+    /// The namespace of extension methods of the tools. The first commit's files import it, though none of its
+    /// types are among what they use; this type makes the namespace exist.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
