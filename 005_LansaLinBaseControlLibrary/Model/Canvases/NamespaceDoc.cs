@@ -1,0 +1,9 @@
+namespace LansaLin.BaseControlLibrary.Model.Canvases
+{
+    /// <summary>
+    /// Models of drawing canvases.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

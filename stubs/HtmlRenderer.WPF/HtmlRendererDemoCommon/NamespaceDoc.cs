@@ -1,0 +1,11 @@
+// Stand-in for the namespace HtmlRendererDemoCommon of the HtmlRenderer demo code (not served here): the project
+// imports it but uses none of its types, so it holds only this namespace description.
+namespace HtmlRendererDemoCommon
+{
+    /// <summary>
+    /// Helpers of the HtmlRenderer demo.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}
