@@ -335,6 +335,7 @@ namespace LansaLin.Service
                 {
                     pageResult = new PlatforReturnMsg();
                 }
+                pageResult.PageResult = pageResult.PageResult ?? new PageResult();
 
                 var resultModel = new PageResultModel<Channelinfo>
                 {

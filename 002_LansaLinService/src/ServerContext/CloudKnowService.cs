@@ -25,7 +25,7 @@ namespace LansaLin.Service.ServerContext
             {
                 if (IsPoliceNetwork)
                 {
-                    return "http://203.0.113.10:8080/";
+                    return System.Configuration.ConfigurationManager.AppSettings["CloudKnowServer"] ?? "http://203.0.113.10:8080/";
                 }
                 else
                 {

@@ -24,12 +24,12 @@ namespace LansaLin.Service.ServerContext
         /// <summary>
         /// 人员订阅服务器地址
         /// </summary>
-        public const string Server = "http://203.0.113.17:8010/";
+        public static string Server => System.Configuration.ConfigurationManager.AppSettings["FaceSubscriptionServer"] ?? "http://203.0.113.17:8010/";
 
         /// <summary>
         /// WebSocket地址
         /// </summary>
-        public const string SocketServer = "ws://203.0.113.17:8092/websocket";
+        public static string SocketServer => System.Configuration.ConfigurationManager.AppSettings["FaceSubscriptionSocketServer"] ?? "ws://203.0.113.17:8092/websocket";
         /// <summary>
         /// 登录人
         /// </summary>

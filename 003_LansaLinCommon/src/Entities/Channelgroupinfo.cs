@@ -17,6 +17,15 @@ namespace LansaLin.Entities
         public int MdevType { get; set; }
         public string Polygon { get; set; }
         public int MyCustFlag { get; set; }
+        public string Authority { get; set; }
+        public string ShareUserId { get; set; }
+        public string ShareUserName { get; set; }
+        public string ThemeId { get; set; }
+
+        /// <summary>
+        /// The seconds each camera of a patrol group plays.
+        /// </summary>
+        public int Timeinterval { get; set; }
         public int type { get; set; }
         public int ssequence { get; set; }
         public List<Channelinfo> CameraInfos { get; set; }

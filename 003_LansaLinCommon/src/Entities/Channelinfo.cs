@@ -32,6 +32,37 @@ namespace LansaLin.Entities
         public int type { get; set; }
         public int ssequence { get; set; }
         public int MyCustFlag { get; set; }
+        public string DvrTypeCode { get; set; }
+        public string SDKID { get; set; }
+        public string Labelids { get; set; }
+        public string ThemeId { get; set; }
+        public string ThemeName { get; set; }
+        public CameraType CameraType { get; set; }
+        public DevType DevType { get; set; }
+        public LansaLin.Entities.Enum.ChannelViewType ChannelViewType { get; set; }
+        public int Icon_CameraPoliceType { get; set; }
+        public int Icon_CameraStatus { get; set; }
+        public int Icon_Cameraquality { get; set; }
+        public int Icon_ConstcategoryId { get; set; }
+        public int Icon_Dev_Type_Id { get; set; }
+        public int Icon_Location_Type { get; set; }
+        public bool Icon_IsPlaying { get; set; }
+
+        /// <summary>
+        /// CameraStatus as the enum of camera states.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public CameraStatus CameraStatus1
+        {
+            get { return (CameraStatus)CameraStatus; }
+            set { CameraStatus = (int)value; }
+        }
+
+        /// <summary>
+        /// mdev_type, to compare with the MdevType codes.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public int Mdev_type => mdev_type;
 
         /// <summary>
         /// A shallow copy of this camera.

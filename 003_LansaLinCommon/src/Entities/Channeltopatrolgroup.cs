@@ -15,6 +15,26 @@ namespace LansaLin.Entities
         public short Validstate { get; set; }
 
         /// <summary>
+        /// A new entry that puts a camera into a patrol group (valid, numbered 0); null for no
+        /// camera.
+        /// </summary>
+        public static Channeltopatrolgroup ConvertChannel(Channelinfo channel, string groupId)
+        {
+            if (channel == null)
+            {
+                return null;
+            }
+            return new Channeltopatrolgroup
+            {
+                Id = System.Guid.NewGuid().ToString("N"),
+                Patrolgroupid = groupId,
+                Channelid = channel.Id,
+                Channelname = string.IsNullOrEmpty(channel.Channelname) ? channel.Name : channel.Channelname,
+                Validstate = 1
+            };
+        }
+
+        /// <summary>
         /// The camera as the 3A server stores it.
         /// </summary>
         public XHChannelToPatrolGroup ConvertToXHChannelToPatrolGroup()

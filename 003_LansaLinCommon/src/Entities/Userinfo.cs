@@ -26,5 +26,20 @@ namespace LansaLin.Entities
         public int NetworkType { get; set; }
         public LansaLin.Models.Enum.LoginRefCodeEnum LoginRefEnum { get; set; }
         public string LoginErrorMsg { get; set; }
+
+        /// <summary>
+        /// The modules the user may open (CompetenceServerContext.GetClientModuleDirect), set after
+        /// login.
+        /// </summary>
+        public System.Collections.Generic.List<LansaLin.Entities.Entities.Module> Modules { get; set; }
+
+        /// <summary>
+        /// The user's module with this id; null when the user may not open it.
+        /// </summary>
+        public LansaLin.Entities.Entities.Module GetUserModule(long moduleId)
+        {
+            string id = moduleId.ToString();
+            return Modules?.Find(m => m.Id == id);
+        }
     }
 }

@@ -6,5 +6,15 @@ namespace LansaLin.Entities
     public class XHBaseEntity
     {
         public string UserId { get; set; }
+
+        /// <summary>
+        /// The number of the table a generic request works on.
+        /// </summary>
+        public string TableId { get; set; }
+
+        /// <summary>
+        /// What a generic request does with the entity (e.g. "getbyid").
+        /// </summary>
+        public string Action { get; set; }
     }
 }

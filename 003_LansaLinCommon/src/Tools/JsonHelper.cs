@@ -43,5 +43,18 @@ namespace LansaLin.Tools
                 return null;
             }
         }
+
+        /// <summary>
+        /// A new T (a class derived from the parent's class) that carries the parent's property
+        /// values; null for a null parent.
+        /// </summary>
+        public static T ParentsToObject<T>(object parent) where T : class
+        {
+            if (parent == null)
+            {
+                return null;
+            }
+            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(parent));
+        }
     }
 }

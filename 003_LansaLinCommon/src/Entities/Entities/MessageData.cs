@@ -5,7 +5,7 @@ namespace LansaLin.Entities.Entities
     /// </summary>
     public class MessageData
     {
-        public string Id { get; set; }
+        public string messageId { get; set; }
         public string Topic { get; set; }
         public string Content { get; set; }
         public string MessageType { get; set; }

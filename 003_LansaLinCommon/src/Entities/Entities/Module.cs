@@ -9,5 +9,11 @@ namespace LansaLin.Entities.Entities
         public string ModuleName { get; set; }
         public string ModuleCode { get; set; }
         public string ParentId { get; set; }
+
+        /// <summary>
+        /// Id, as the functional-right checks name it.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string ModuleId => Id;
     }
 }

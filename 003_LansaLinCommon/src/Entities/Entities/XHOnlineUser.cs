@@ -8,5 +8,8 @@ namespace LansaLin.Entities.Entities
         public string UserId { get; set; }
         public string LoginName { get; set; }
         public int OnlineCount { get; set; }
+        public string LastLoginIp { get; set; }
+        public string LastLoginTime { get; set; }
+        public double LastOnlineSeconds { get; set; }
     }
 }

@@ -7,6 +7,6 @@ namespace LansaLin.Models.Entities
     {
         public string kind { get; set; }
         public string code { get; set; }
-        public string name { get; set; }
+        public string detail { get; set; }
     }
 }

@@ -13,7 +13,10 @@ namespace LansaLin.Models.Entities
         public string Deviceid { get; set; }
         public string Authority { get; set; }
         public string IsShare { get; set; }
-        public string Isdefault { get; set; }
+        /// <summary>
+        /// 1 for the wall's default plan, 0 otherwise.
+        /// </summary>
+        public int Isdefault { get; set; }
         public List<XHSplitScreen> ScreenList { get; set; }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using LansaLin.Entities.Matrix;
+
 namespace LansaLin.Models.Entities
 {
     /// <summary>
@@ -11,6 +14,19 @@ namespace LansaLin.Models.Entities
         public string Authority { get; set; }
         public int ScreenNumX { get; set; }
         public int ScreenNumY { get; set; }
-        public bool isEdit { get; set; }
+        /// <summary>
+        /// 1 when the user may edit the wall's plans, 0 otherwise.
+        /// </summary>
+        public int isEdit { get; set; }
+
+        /// <summary>
+        /// The decoders' output channels of the wall.
+        /// </summary>
+        public IEnumerable<AisleDecoder> Info { get; set; }
+
+        /// <summary>
+        /// The decoders of the wall with their input channels.
+        /// </summary>
+        public IEnumerable<XHMatrixDecoder> decoderInfo { get; set; }
     }
 }

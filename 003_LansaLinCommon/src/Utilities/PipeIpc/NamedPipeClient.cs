@@ -7,7 +7,8 @@ namespace LansaLin.Utilities.PipeIpc
 {
     /// <summary>
     /// The client end of a named pipe. Start connects on a background thread, waiting for the server
-    /// as long as it takes; messages pushed before the connection stands are kept and sent once it does.
+    /// as long as it takes, and connects again when the server goes away; messages pushed while no
+    /// connection stands are kept and sent once one does.
     /// </summary>
     public class NamedPipeClient<TReadWrite> where TReadWrite : class
     {
@@ -41,9 +42,11 @@ namespace LansaLin.Utilities.PipeIpc
         /// </summary>
         public void PushMessage(TReadWrite message)
         {
+            NamedPipeConnection<TReadWrite, TReadWrite> connection;
             lock (_pending)
             {
-                if (_connection == null)
+                connection = _connection;
+                if (connection == null)
                 {
                     _pending.Enqueue(message);
                     return;
@@ -51,7 +54,7 @@ namespace LansaLin.Utilities.PipeIpc
             }
             try
             {
-                _connection.PushMessage(message);
+                connection.PushMessage(message);
             }
             catch (Exception ex)
             {
@@ -67,9 +70,16 @@ namespace LansaLin.Utilities.PipeIpc
                 stream.Connect();
                 var connection = new NamedPipeConnection<TReadWrite, TReadWrite>(stream);
                 connection.ReceiveMessage += (c, message) => ServerMessage?.Invoke(c, message);
-                connection.Disconnected += c => Disconnected?.Invoke(c);
+                connection.Disconnected += c =>
+                {
+                    lock (_pending)
+                    {
+                        _connection = null;
+                    }
+                    Disconnected?.Invoke(c);
+                    Start();
+                };
                 connection.Error += e => Error?.Invoke(e);
-                connection.Open();
                 lock (_pending)
                 {
                     while (_pending.Count > 0)
@@ -78,6 +88,7 @@ namespace LansaLin.Utilities.PipeIpc
                     }
                     _connection = connection;
                 }
+                connection.Open();
             }
             catch (Exception ex)
             {

@@ -16,7 +16,7 @@ namespace LansaLin.Service.ServerJsonModel.Vgis.Map
         {
             // Every map URL below is built from this value on each read, so changing it redirects
             // all three area queries at once.
-            get => "203.0.113.21";
+            get => System.Configuration.ConfigurationManager.AppSettings["GoSunMapServer"]?.Split(':')[0] ?? "203.0.113.21";
         }
         /// <summary>
         /// 地图服务端口
@@ -24,7 +24,7 @@ namespace LansaLin.Service.ServerJsonModel.Vgis.Map
         public static string MapServerPort
         {
             // Kept as a string because it is only ever joined into URLs, never parsed as a number.
-            get => "8089";
+            get => System.Configuration.ConfigurationManager.AppSettings["GoSunMapServer"]?.Split(':')[1] ?? "8089";
         }
         /// <summary>
         /// 获取圆形范围地图标注Url

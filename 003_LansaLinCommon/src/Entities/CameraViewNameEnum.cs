@@ -1,0 +1,12 @@
+namespace LansaLin.Entities
+{
+    /// <summary>
+    /// Which of a camera's names the trees show.
+    /// </summary>
+    public enum CameraViewNameEnum
+    {
+        ChannelName,
+        Alias,
+        ChannelCode
+    }
+}
