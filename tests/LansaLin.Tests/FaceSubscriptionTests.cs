@@ -14,12 +14,12 @@ namespace LansaLin.Tests
     {
         public FaceSubscriptionTests(PlatformFixture platform)
         {
-            platform.Login();
+            platform.Login("zhangsan", "Zs@123456");
             PlatformFixture.SetAppSetting("FaceSubscriptionServer", "http://127.0.0.1:" + platform.Port + "/");
             PlatformFixture.SetAppSetting("FaceSubscriptionSocketServer", "ws://127.0.0.1:" + platform.Server.Store.Area("faceSubscription")["socketPort"] + "/websocket");
             if (FaceSubscriptionServiceContext.UserId == null)
             {
-                Assert.True(LogIn("000001"));
+                Assert.True(LogIn("000002"));
             }
         }
 
@@ -42,8 +42,8 @@ namespace LansaLin.Tests
         public void AnUnknownPoliceNumberIsNotLoggedIn()
         {
             Assert.False(LogIn("999999"));
-            Assert.True(LogIn("000001"));
-            Assert.Equal("1", FaceSubscriptionServiceContext.UserId);
+            Assert.True(LogIn("000002"));
+            Assert.Equal("2", FaceSubscriptionServiceContext.UserId);
         }
 
         [Fact]

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Media;
 using LansaLin.CommonControlLibrary.Converters;
-using LansaLin.Commons.LogHelper;
+using LansaLin.Commons;
 
 namespace LansaLin.CommonControlLibrary.Common
 {

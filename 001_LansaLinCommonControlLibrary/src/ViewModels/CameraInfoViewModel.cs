@@ -10,7 +10,6 @@ using LansaLin.CommonControlLibrary.Converters;
 using LansaLin.CommonControlLibrary.Properties;
 using LansaLin.CommonControlLibrary.Services;
 using LansaLin.Commons;
-using LansaLin.Commons.LogHelper;
 using LansaLin.Dal;
 using LansaLin.Dal.XHDalInterface;
 using LansaLin.Entities;

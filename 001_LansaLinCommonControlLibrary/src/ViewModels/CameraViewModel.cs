@@ -4,7 +4,6 @@ using System.Windows;
 using LansaLin.Commons;
 using LansaLin.CommonControlLibrary.Views;
 using LansaLin.Entities;
-using LansaLin.Commons.LogHelper;
 using LansaLin.IModule;
 using DevExpress.Mvvm;
 using ColorCameraStatus = LansaLin.Entities.ColorCameraStatus;

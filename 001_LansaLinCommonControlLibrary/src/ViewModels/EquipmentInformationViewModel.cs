@@ -2,7 +2,7 @@ using DevExpress.Mvvm;
 using System;
 using System.Net.NetworkInformation;
 using System.Windows;
-using LansaLin.Commons.LogHelper;
+using static LansaLin.Commons.LogHelper;
 using LansaLin.Dal;
 using LansaLin.Entities;
 using LansaLin.Models.Entities;

@@ -51,10 +51,11 @@ namespace LansaLin.Service.ServerContext
                 Stream reqstream = request.GetRequestStream();
                 //把参数写入到请求流中
                 reqstream.Write(data, 0, data.Length);
-                // The request and response streams are never disposed here.
-                WebResponse resp = request.GetResponse();
-                //响应流中读取服务器返回的结果
-                return new StreamReader(resp.GetResponseStream()).ReadToEnd();
+                using (WebResponse resp = request.GetResponse())
+                {
+                    //响应流中读取服务器返回的结果
+                    return new StreamReader(resp.GetResponseStream()).ReadToEnd();
+                }
             }
             catch (WebException ex)
             {
@@ -65,7 +66,10 @@ namespace LansaLin.Service.ServerContext
                 //接受错误信息
                 if (ex.Response != null)
                 {
-                    result = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
+                    using (ex.Response)
+                    {
+                        result = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
+                    }
                 }
                 else
                 {

@@ -10,6 +10,12 @@ namespace LansaLin.Models.Entities
     public class XHSplitScreen : ICloneable
     {
         public string id { get; set; }
+
+        /// <summary>
+        /// The plan the split belongs to, as the server sends it.
+        /// </summary>
+        public string planid { get; set; }
+
         public string virscreenno { get; set; }
         public string channelId { get; set; }
         public List<Channelinfo> Channels { get; set; }

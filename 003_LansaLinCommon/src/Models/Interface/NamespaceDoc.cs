@@ -1,0 +1,10 @@
+namespace LansaLin.Models.Interface
+{
+    /// <summary>
+    /// The namespace of the model interfaces. The first commit's files import it, though none of its
+    /// types are among what they use; this type makes the namespace exist.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace LansaLin.Dal.Commons
+{
+    /// <summary>
+    /// What an operation recorded by LoggerDal did.
+    /// </summary>
+    public enum OperationType
+    {
+        Query
+    }
+}

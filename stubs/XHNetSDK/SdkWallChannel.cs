@@ -1,0 +1,25 @@
+// Stand-in for a camera that plays on a decoder input channel of a video wall, as the camera and
+// decoder SDK (the native XHNetSDK) reports it in a wall's status.
+namespace XHNetSDK
+{
+    /// <summary>
+    /// A camera put on a decoder input channel of a wall for a plan.
+    /// </summary>
+    public class SdkWallChannel
+    {
+        /// <summary>
+        /// The decoder input channel.
+        /// </summary>
+        public string DecoderInChannel { get; set; }
+
+        /// <summary>
+        /// The camera.
+        /// </summary>
+        public string CameraId { get; set; }
+
+        /// <summary>
+        /// The plan the camera was put on the wall for.
+        /// </summary>
+        public string PlanId { get; set; }
+    }
+}
