@@ -1434,8 +1434,8 @@ namespace LansaLin.Service.Commons
         /// </summary>
         public static string GetFaceHttpUri()
         {
-            // A fixed literal that does not follow configuration or the server switch.
-            return "http://10.235.138.120:8080/faceRecog/faceApp/comfirmFace";
+            // The appSettings key FaceConfirmServer overrides the written address; the server switch does not reach it.
+            return (ConfigurationManager.AppSettings["FaceConfirmServer"] ?? "http://10.235.138.120:8080/") + "faceRecog/faceApp/comfirmFace";
         }
 
         /// <summary>
