@@ -8,6 +8,7 @@ namespace LansaLin.Tests
     /// <summary>
     /// Logs handed to the local log service over the "XHLogService" pipe.
     /// </summary>
+    [Collection(PlatformCollection.Name)]
     public class LogForwardingTests
     {
         [Fact]
