@@ -37,6 +37,15 @@ namespace LansaLin.Tests
         }
 
         [Fact]
+        public void PoiCamerasAndTreeShowTypesComeFromTheServer()
+        {
+            LogIn("zhangsan", "Zs@123456");
+            Assert.Equal(new[] { "cam-002", "cam-003" }, XHChannelInfoDal.GetPoiCameras("poi-11").Select(c => c.Id));
+            Assert.Empty(XHChannelInfoDal.GetPoiCameras("poi-2"));
+            Assert.Equal(new[] { "按组织机构", "按行政区划" }, XHChannelInfoDal.GetCameraTreeShowType().Select(t => t.Name));
+        }
+
+        [Fact]
         public void PatrolGroupsAreTheCurrentUsers()
         {
             var user = LogIn();

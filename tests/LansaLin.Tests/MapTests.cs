@@ -33,7 +33,7 @@ namespace LansaLin.Tests
 
             Assert.Equal("cam-001", (string)JObject.Parse(ChannelServerContext.GetChannelByIpOrId("{\"ipOrId\":\"192.0.2.11\"}"))["channel"]["id"]);
             Assert.Equal("002", (string)JObject.Parse(ChannelServerContext.GetChannelByIpOrId("{\"ipOrId\":\"cam-9\"}"))["retCode"]);
-            Assert.Equal(new[] { "按组织机构", "按行政区划" }, JObject.Parse(ChannelServerContext.GetCameraTreeShowTypeJson())["list"].Select(t => (string)t["Name"]));
+            Assert.Equal(new[] { "按组织机构", "按行政区划" }, JObject.Parse(ChannelServerContext.GetCameraTreeShowTypeJson())["result"].Select(t => (string)t["Name"]));
             var near = JObject.Parse(ChannelServerContext.GetPeripheryCameraJson("{\"id\":\"cam-001\",\"distance\":1000}"))["cameraList"];
             Assert.Equal(new[] { "cam-002", "cam-003" }, near.Select(c => (string)c["id"]));
         }

@@ -30,6 +30,7 @@ namespace PlatformServer.Handlers
             router.Add("/AAA/xEye/user/getChannelList.do", r => ChannelList(store, r));
             router.Add("/AAA/xEye/channel/getChannelByName.do", r => Search(store, r));
             router.Add("/AAA/xEye/poi/getAllKeyPointPoiProto.do", r => Reply.Ok("Result", new JArray(CameraData.List(store, "pois"))));
+            router.Add("/AAA/xEye/poi/getPoiCameras.do", r => PoiCameras(store, r));
             router.Add("/AAA/xEye/channel/getCameraInfoById.do", r => Detail(store, r));
             router.Add("/AAA/xEye/channel/updateCameraName.do", r => Rename(store, r));
         }
@@ -207,6 +208,18 @@ namespace PlatformServer.Handlers
                     .OrderBy(f => (int)f["orderkey"]).Select(f => Group(store, f, cameras)))
             };
             return Reply.Json(json);
+        }
+
+        /// <summary>
+        /// {"UserId","Id"}: "Result", the cameras of the POI folder Id that the user may see.
+        /// </summary>
+        private static Reply PoiCameras(Store store, Request request)
+        {
+            var poi = CameraData.List(store, "pois").FirstOrDefault(p => (string)p["ID"] == request.Get("Id"));
+            var ids = poi?["cameras"]?.Values<string>().ToList() ?? new List<string>();
+            return Reply.Ok("Result", new JArray(CameraData.Cameras(store)
+                .Where(c => ids.Contains((string)c["id"]) && CameraData.Visible(store, CameraData.UserId(request), c))
+                .Select(c => CameraData.Json(store, c))));
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace PlatformServer.Handlers
             router.Add(Prefix + "gpsHistory/getGpsHistoryInfo.do", r => Track(store, r));
             router.Add(Prefix + "channel/getGpsMobileArea.do", r => InArea(store, r));
             router.Add(Prefix + "channel/getChannelByIpOrId.do", r => ByIpOrId(store, r));
-            router.Add(Prefix + "channel/getNodeTreeSort.do", r => Reply.Ok("list", store.Area("maps")["treeSorts"]));
+            router.Add(Prefix + "channel/getNodeTreeSort.do", r => Reply.Ok("result", store.Area("maps")["treeSorts"]));
             router.Add(Prefix + "channel/getPeripheryCamera.do", r => Around(store, r));
         }
 
