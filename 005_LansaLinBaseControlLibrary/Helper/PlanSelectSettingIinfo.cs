@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using LansaLin.Entities;
+
 namespace LansaLin.BaseControlLibrary.Helper
 {
     /// <summary>
@@ -9,5 +12,10 @@ namespace LansaLin.BaseControlLibrary.Helper
         /// The search text; cameras whose name contains it are highlighted.
         /// </summary>
         public static string QueryText { get; set; }
+
+        /// <summary>
+        /// The cameras already chosen for the plan; the tree shows them disabled.
+        /// </summary>
+        public static IEnumerable<ChannelinfoExtend> channelinfoExtends { get; set; }
     }
 }

@@ -32,5 +32,27 @@ namespace LansaLin.CommonControlLibrary.Controls
     /// <param name="e">事件参数</param>
     public delegate void DragChangedEventHandler(object Sender, DragChangedEventArgs e);
 
+    /// <summary>
+    /// 拖拽改变事件参数: the handle dragged and the bounds the element has after the change.
+    /// </summary>
+    public class DragChangedEventArgs : RoutedEventArgs
+    {
+        public DragChangedEventArgs(RoutedEvent routedEvent, DragDirection direction, Rect newBound) : base(routedEvent)
+        {
+            this.Direction = direction;
+            this.NewBound = newBound;
+        }
+
+        /// <summary>
+        /// The handle that was dragged.
+        /// </summary>
+        public DragDirection Direction { get; private set; }
+
+        /// <summary>
+        /// The element's bounds after the drag.
+        /// </summary>
+        public Rect NewBound { get; private set; }
+    }
+
     #endregion
 }

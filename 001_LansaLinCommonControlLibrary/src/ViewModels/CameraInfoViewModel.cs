@@ -76,7 +76,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 
         public LoadCameraState LoadCameraStatus { get; set; }
 
-        private CameraType cameraKind = CameraType.None;
+        private CameraType cameraKind = Entities.CameraType.None;
 
         private LoadCameraState _loadPoiCamera;
 
@@ -2309,7 +2309,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 
                 switch (camera.CameraType)
                 {
-                    case CameraType.HD:
+                    case Entities.CameraType.HD:
                         switch (camera.CameraStatus1)
                         {
                             case CameraStatus.Online:
@@ -2325,7 +2325,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                                 break;
                         }
                         break;
-                    case CameraType.HDGuardBall:
+                    case Entities.CameraType.HDGuardBall:
                         switch (camera.CameraStatus1)
                         {
                             case CameraStatus.Online:
@@ -2341,10 +2341,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                                 break;
                         }
                         break;
-                    case CameraType.None:
-                    case CameraType.Client:
-                    case CameraType.Server:
-                    case CameraType.EquipmentCamera:
+                    case Entities.CameraType.None:
+                    case Entities.CameraType.Client:
+                    case Entities.CameraType.Server:
+                    case Entities.CameraType.EquipmentCamera:
                         switch (camera.CameraStatus1)
                         {
                             case CameraStatus.Online:
@@ -2513,7 +2513,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                                        new CameraInfoViewModel(ViewType);
                                    cameraInfoViewModel.CameraInfo = fakeCamera;
                                    cameraInfoViewModel.Name = string.IsNullOrEmpty(fakeCamera.Channelname) ? "空" : fakeCamera.Channelname;
-                                   if (fakeCamera.CameraType == CameraType.HD)
+                                   if (fakeCamera.CameraType == Entities.CameraType.HD)
                                    {
                                        cameraInfoViewModel.CameraType = CameraEnum.HdOnline;
                                    }
@@ -2831,7 +2831,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             model.IsMobileItemChecked = model.Parent != null ? model.Parent.IsMobileItemChecked : false;
             switch (channelInfo.CameraType)
             {
-                case CameraType.HD:
+                case Entities.CameraType.HD:
                     switch (channelInfo.CameraStatus1)
                     {
                         case CameraStatus.Online:
@@ -2847,7 +2847,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             break;
                     }
                     break;
-                case CameraType.HDGuardBall:
+                case Entities.CameraType.HDGuardBall:
                     switch (channelInfo.CameraStatus1)
                     {
                         case CameraStatus.Online:
@@ -2863,10 +2863,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             break;
                     }
                     break;
-                case CameraType.None:
-                case CameraType.Client:
-                case CameraType.Server:
-                case CameraType.EquipmentCamera:
+                case Entities.CameraType.None:
+                case Entities.CameraType.Client:
+                case Entities.CameraType.Server:
+                case Entities.CameraType.EquipmentCamera:
                     switch (channelInfo.CameraStatus1)
                     {
                         case CameraStatus.Online:
@@ -2921,34 +2921,34 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 case CameraEnum.OnlineRec:
                 case CameraEnum.Fail:
                 case CameraEnum.Forbidden:
-                    channelInfo.CameraType = CameraType.EquipmentCamera;
+                    channelInfo.CameraType = Entities.CameraType.EquipmentCamera;
                     break;
                 case CameraEnum.HdOnline:
                 case CameraEnum.HdOnlineRec:
                 case CameraEnum.HdFail:
                 case CameraEnum.HdForbidden:
-                    channelInfo.CameraType = CameraType.HD;
+                    channelInfo.CameraType = Entities.CameraType.HD;
                     break;
                 case CameraEnum.HdGuardBallOnline:
                 case CameraEnum.HdGuardBallOnlineRec:
                 case CameraEnum.HdGuardBallFail:
                 case CameraEnum.HdGuardBallForbidden:
-                    channelInfo.CameraType = CameraType.HDGuardBall;
+                    channelInfo.CameraType = Entities.CameraType.HDGuardBall;
                     break;
                 case CameraEnum.DzjgOnline:
                 case CameraEnum.DzjgOnlineRec:
                 case CameraEnum.DzjgFail:
                 case CameraEnum.DzjgForbidden:
-                    channelInfo.CameraType = CameraType.DzjgEquipment;
+                    channelInfo.CameraType = Entities.CameraType.DzjgEquipment;
                     break;
                 case CameraEnum.ISKIZone:
                 case CameraEnum.ISKIZoneOnline:
                 case CameraEnum.ISKIZoneOnlineRec:
                 case CameraEnum.ISKIZoneFail:
-                    channelInfo.CameraType = CameraType.Fish;
+                    channelInfo.CameraType = Entities.CameraType.Fish;
                     break;
                 default:
-                    channelInfo.CameraType = CameraType.None;
+                    channelInfo.CameraType = Entities.CameraType.None;
                     break;
             }
             channelInfo.Icon_CameraPoliceType = cameraInfo.Icon_CameraPoliceType;

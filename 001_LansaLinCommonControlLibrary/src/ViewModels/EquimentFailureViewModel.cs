@@ -17,6 +17,7 @@ using LansaLin.Dal.Commons;
 using LansaLin.Entities;
 using LansaLin.Models.Dtos;
 using LansaLin.Service;
+using ServerContext = LansaLin.Service.ServerContext;
 using LansaLin.Service.ServerContext;
 using LansaLin.Tools;
 

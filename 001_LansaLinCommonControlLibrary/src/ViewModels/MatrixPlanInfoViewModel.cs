@@ -971,7 +971,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 			{
 				foreach (MatrixSplitScreenViewModel splitScreenvm3 in SplitScreenViewModels)
 				{
-					splitScreenvm3.SetPlayingCamera(null, isOnly: false);
+					splitScreenvm3.SetPlayingCamera(null, isSingle: false);
 				}
 			}
 			else
@@ -987,7 +987,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 					}
 					else
 					{
-						splitScreenvm.SetPlayingCamera(null, isOnly: false);
+						splitScreenvm.SetPlayingCamera(null, isSingle: false);
 					}
 				}
 			}

@@ -304,7 +304,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             // icon, and types not listed here leave CameraType unchanged.
             switch (c.CameraType)
             {
-                case CameraType.Fisheye:
+                case Entities.CameraType.Fisheye:
                     switch (c.CameraStatus1)
                     {
                         case CameraStatus.OutOfLine:
@@ -318,7 +318,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             break;
                     }
                     break;
-                case CameraType.DoubleFish:
+                case Entities.CameraType.DoubleFish:
                     switch (c.CameraStatus1)
                     {
                         case CameraStatus.OutOfLine:
@@ -332,10 +332,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             break;
                     }
                     break;
-                case CameraType.Normal:
-                case CameraType.SmartHome:
-                case CameraType.Wireless:
-                case CameraType.RTSPCAMERA:
+                case Entities.CameraType.Normal:
+                case Entities.CameraType.SmartHome:
+                case Entities.CameraType.Wireless:
+                case Entities.CameraType.RTSPCAMERA:
                     switch (c.CameraStatus1)
                     {
                         case CameraStatus.OutOfLine:
@@ -349,7 +349,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             break;
                     }
                     break;
-                case CameraType.GbCamera://国标摄像机
+                case Entities.CameraType.GbCamera://国标摄像机
                     switch (c.CameraStatus1)
                     {
                         case CameraStatus.OutOfLine:
@@ -363,7 +363,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             break;
                     }
                     break;
-                case CameraType.Mobile:
+                case Entities.CameraType.Mobile:
                     switch (c.CameraStatus1)
                     {
                         case CameraStatus.OutOfLine:

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.IO;
 
 using LansaLin.Service;
+using ServerContext = LansaLin.Service.ServerContext;
 using LansaLin.Entities;
 using LansaLin.Entities.VehicleTrackModels;
 using LansaLin.Service.ServerJsonModel.CarTrack;

@@ -11,6 +11,7 @@ using LansaLin.Entities.VehicleTrackModels;
 using System.IO;
 using Newtonsoft.Json;
 using LansaLin.Service;
+using ServerContext = LansaLin.Service.ServerContext;
 using System.Threading.Tasks;
 using LansaLin.Commons;
 using LansaLin.Dal.Commons;

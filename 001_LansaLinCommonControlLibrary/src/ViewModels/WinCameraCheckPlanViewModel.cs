@@ -776,7 +776,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             }
             catch (System.Exception ex)
             {
-                Bll.XHNotifyIcon.ShowFancyBalloon("连接异常：" + ex.Message, "提示");
+                XHNotifyIcon.ShowFancyBalloon("连接异常：" + ex.Message, "提示");
                 return false;
             }
         }

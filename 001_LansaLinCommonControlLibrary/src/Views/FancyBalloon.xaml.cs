@@ -130,8 +130,9 @@ namespace LansaLin.CommonControlLibrary.Views
         private void imgClose_MouseDown(object sender, MouseButtonEventArgs e)
         {
             //User clicked the "close" path. Let's close the balloon popup.
+            // A balloon shown through the notification service has no taskbar icon.
             var taskbarIcon = TaskbarIcon.GetParentTaskbarIcon(this);
-            taskbarIcon.CloseBalloon();
+            taskbarIcon?.CloseBalloon();
         }
 
         /// <summary>
@@ -147,7 +148,7 @@ namespace LansaLin.CommonControlLibrary.Views
 
             //reset the timer for the TaskbarIcon's BalloonClosing event
             var taskbarIcon = TaskbarIcon.GetParentTaskbarIcon(this);
-            taskbarIcon.ResetBalloonCloseTimer();
+            taskbarIcon?.ResetBalloonCloseTimer();
         }
 
         /// <summary>

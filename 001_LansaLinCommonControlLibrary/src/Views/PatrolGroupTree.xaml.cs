@@ -16,7 +16,6 @@ using LansaLin.CommonControlLibrary.Bll;
 using LansaLin.CommonControlLibrary.Services;
 using LansaLin.CommonControlLibrary.ViewModels;
 using LansaLin.Commons;
-using LansaLin.Commons.LogHelper;
 using LansaLin.Dal;
 using LansaLin.Dal.Commons;
 using LansaLin.Entities;
@@ -274,7 +273,7 @@ namespace LansaLin.CommonControlLibrary.Views
                     (this.patrolTree.SelectedItem as PatrolGroupViewModel).Name = (patrolGroupSettingView.PatrolGroup as Patrolgroup).Patrolname;
                     this.patrolTree.EndInit();
                     this.patrolTree.UpdateLayout();
-                    Messenger.Default.Send<string>(String.Format("轮巡组新增成功."), MessengerTokenEnum.InfoMessage);
+                    Messenger.Default.Send<string>(String.Format("轮巡组修改成功."), MessengerTokenEnum.InfoMessage);
                     XHLogger.RabbitMqLog(XHBase.CurrentUser.Loginname, "013001003", "轮巡组修改成功:轮巡组名修改为" + (patrolGroupSettingView.PatrolGroup as Patrolgroup).Patrolname, DateTime.Now, DateTime.Now, 0, "", "", "", "N");
                 }
             }

@@ -68,7 +68,7 @@ namespace LansaLin.CommonControlLibrary.Views
                 Application.Current.Dispatcher.Invoke(() =>
                 {
                     _closeOwner = CloseOwner.Save;
-                    this.OnClose();
+                    this.Close();
                 });
             });
 
@@ -191,7 +191,7 @@ namespace LansaLin.CommonControlLibrary.Views
             try
             {
                 _closeOwner = CloseOwner.Cancel;
-                this.OnClose();
+                this.Close();
             }
             catch (Exception ex)
             {

@@ -83,6 +83,20 @@ namespace LansaLin.Service.Custom
         }
 
         /// <summary>
+        /// A camera as a camera of a video-wall plan being edited, still free to be put on a split
+        /// screen.
+        /// </summary>
+        public static ChannelinfoExtend ConvertExtend(Channelinfo camera)
+        {
+            var extend = LansaLin.Tools.JsonHelper.ParentsToObject<ChannelinfoExtend>(camera);
+            if (extend != null)
+            {
+                extend.Enable = true;
+            }
+            return extend;
+        }
+
+        /// <summary>
         /// A 3A JSON folder (a theme tree entry of type 1) as a client folder.
         /// </summary>
         public static Channelgroupinfo Convert(XHCameraInfo folder)

@@ -12,7 +12,7 @@ namespace LansaLin.Models.Entities
         public string Planname { get; set; }
         public string Deviceid { get; set; }
         public string Authority { get; set; }
-        public string IsShare { get; set; }
+        public int IsShare { get; set; }
         /// <summary>
         /// 1 for the wall's default plan, 0 otherwise.
         /// </summary>

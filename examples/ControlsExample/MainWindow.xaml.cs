@@ -1,0 +1,65 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+using LansaLin.CommonControlLibrary.ViewModels;
+using LansaLin.CommonControlLibrary.Views;
+using LansaLin.Dal.Commons;
+using LansaLin.Service;
+using LansaLin.Service.ServerContext;
+using LansaLin.Tools;
+
+namespace ControlsExample
+{
+    /// <summary>
+    /// Logs in through the service, sets the current user, and then shows the PTZ panel, the
+    /// patrol-group tree and the TV-wall plan tree.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        /// <summary>
+        /// Guards the plan tree's list, which the tree view model fills on a worker thread.
+        /// </summary>
+        private readonly object _planTreeLock = new object();
+
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void btnLogin_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                var user = UserInfoServerContext.UserLogin(JsonHelper.SerializeObject(new { LoginName = txtLoginName.Text, Password = pbPassword.Password }));
+                XHBase.CurrentUser = user;
+                var error = ConfigServerContext.GetConfig(user.Id);
+                if (error != null)
+                {
+                    txtStatus.Text = error;
+                    return;
+                }
+                txtStatus.Text = "已登录：" + user.Nickname;
+                btnLogin.IsEnabled = false;
+                ShowControls();
+            }
+            catch (Exception ex)
+            {
+                txtStatus.Text = "登录失败：" + ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// The views read the current user when they are made, so they are made after login.
+        /// </summary>
+        private void ShowControls()
+        {
+            tabPtz.Content = new PtzControlView();
+            tabPatrol.Content = new PatrolGroupTree { DataContext = new PatrolGroupTreeViewModel() };
+            var planTreeViewModel = new MatrixPlanTreeViewModel();
+            BindingOperations.EnableCollectionSynchronization(planTreeViewModel.PlanTreeItems, _planTreeLock);
+            planTree.DataContext = planTreeViewModel;
+            planTree.ItemsSource = PlanTreeChildrenConverter.ChildrenOf(planTreeViewModel, null);
+            tabs.IsEnabled = true;
+        }
+    }
+}
