@@ -1,6 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
+using DevExpress.Mvvm;
+using DevExpress.Mvvm.UI;
 using LansaLin.CommonControlLibrary.ViewModels;
 using LansaLin.CommonControlLibrary.Views;
 using LansaLin.Dal.Commons;
@@ -24,6 +26,9 @@ namespace ControlsExample
         public MainWindow()
         {
             InitializeComponent();
+            // The services the view models ask for, as a host registers them.
+            ServiceContainer.Default.RegisterService(new LansaLin.BaseControlLibrary.Helper.MessageService());
+            ServiceContainer.Default.RegisterService(new FolderBrowserDialogService());
         }
 
         private void btnLogin_Click(object sender, RoutedEventArgs e)
