@@ -13,9 +13,7 @@ namespace LansaLin.BaseControlLibrary.Helper
         /// </summary>
         public static MessageBoxResult Show(string messageBoxText, string caption = "", MessageBoxButton button = MessageBoxButton.OK)
         {
-            MessageBoxResult result = MessageBoxResult.None;
-            DispatcherHelper.Invoke(() => result = XHMessageBox.Show(messageBoxText, caption, button));
-            return result;
+            return XHMessageBox.Show(messageBoxText, caption, button);
         }
     }
 }

@@ -11,9 +11,7 @@ namespace LansaLin.BaseControlLibrary.Helper
         /// <inheritdoc/>
         public MessageBoxResult ShowMessage(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon = MessageBoxImage.None)
         {
-            MessageBoxResult result = MessageBoxResult.None;
-            DispatcherHelper.Invoke(() => result = XHMessageBox.Show(messageBoxText, caption, button, icon));
-            return result;
+            return XHMessageBox.Show(messageBoxText, caption, button, icon);
         }
     }
 }

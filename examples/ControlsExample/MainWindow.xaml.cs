@@ -62,7 +62,6 @@ namespace ControlsExample
             tabPatrol.Content = new PatrolGroupTree { DataContext = new PatrolGroupTreeViewModel() };
             var planTreeViewModel = new MatrixPlanTreeViewModel();
             BindingOperations.EnableCollectionSynchronization(planTreeViewModel.PlanTreeItems, _planTreeLock);
-            planTree.DataContext = planTreeViewModel;
             planTree.ItemsSource = PlanTreeChildrenConverter.ChildrenOf(planTreeViewModel, null);
             tabs.IsEnabled = true;
         }

@@ -15,19 +15,9 @@ namespace XHNetSDK
         public SortedDictionary<int, string> Presets { get; } = new SortedDictionary<int, string>();
 
         /// <summary>
-        /// The preset the camera went to last; 0 before any.
-        /// </summary>
-        public int CurrentPreset { get; set; }
-
-        /// <summary>
         /// The cruise tracks, by index.
         /// </summary>
         public List<SdkCruiseTrack> Tracks { get; } = new List<SdkCruiseTrack>();
-
-        /// <summary>
-        /// The index of the track the camera runs; 0 when it runs none.
-        /// </summary>
-        public int RunningTrack { get; set; }
 
         /// <summary>
         /// The guard position's preset; 0 when none is set.

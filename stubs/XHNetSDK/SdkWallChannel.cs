@@ -3,7 +3,7 @@
 namespace XHNetSDK
 {
     /// <summary>
-    /// A camera put on a decoder input channel of a wall for a plan.
+    /// A camera put on a decoder input channel of a wall, for the plan the wall runs.
     /// </summary>
     public class SdkWallChannel
     {
@@ -16,10 +16,5 @@ namespace XHNetSDK
         /// The camera.
         /// </summary>
         public string CameraId { get; set; }
-
-        /// <summary>
-        /// The plan the camera was put on the wall for.
-        /// </summary>
-        public string PlanId { get; set; }
     }
 }

@@ -67,10 +67,6 @@ namespace XHNetSDK
                 {
                     camera.Presets.Remove(presetNo);
                 }
-                else
-                {
-                    camera.CurrentPreset = presetNo;
-                }
                 return XHNetSdkError.Ok;
             });
         }
@@ -101,7 +97,6 @@ namespace XHNetSDK
             {
                 if (operation == 6)
                 {
-                    camera.RunningTrack = 0;
                     return XHNetSdkError.Ok;
                 }
                 if (trackIndex < 1 || trackIndex > MaxTracks || operation < 1 || operation > 5 || (name?.Length ?? 0) > MaxTrackName)
@@ -116,13 +111,11 @@ namespace XHNetSDK
                 if (operation == 4)
                 {
                     camera.Tracks.Remove(track);
-                    camera.RunningTrack = camera.RunningTrack == trackIndex ? 0 : camera.RunningTrack;
                     return XHNetSdkError.Ok;
                 }
                 int count = track?.Points.Count ?? 0;
                 if (operation == 5 && count > 0)
                 {
-                    camera.RunningTrack = trackIndex;
                     return XHNetSdkError.Ok;
                 }
                 if (operation == 5 || pointNo < 1 || pointNo > count + (operation == 1 ? 1 : 0))
@@ -377,7 +370,7 @@ namespace XHNetSDK
                     return XHNetSdkError.PlanNotRunning;
                 }
                 wall.Channels.RemoveAll(c => c.DecoderInChannel == decoderInChannel);
-                wall.Channels.Add(new SdkWallChannel { DecoderInChannel = decoderInChannel, CameraId = cameraId, PlanId = planId });
+                wall.Channels.Add(new SdkWallChannel { DecoderInChannel = decoderInChannel, CameraId = cameraId });
                 return XHNetSdkError.Ok;
             });
         }
@@ -389,7 +382,7 @@ namespace XHNetSDK
         {
             return OnWall(wallId, client, wall =>
             {
-                int removed = wall.Channels.RemoveAll(c => c.DecoderInChannel == decoderInChannel && c.CameraId == cameraId && c.PlanId == planId);
+                int removed = wall.PlanId == planId ? wall.Channels.RemoveAll(c => c.DecoderInChannel == decoderInChannel && c.CameraId == cameraId) : 0;
                 return removed > 0 ? XHNetSdkError.Ok : XHNetSdkError.ChannelNotFound;
             });
         }
@@ -404,7 +397,7 @@ namespace XHNetSDK
             int code = OnWall(wallId, null, wall =>
             {
                 plan = wall.PlanId;
-                found = wall.Channels.Select(c => new SdkWallChannel { DecoderInChannel = c.DecoderInChannel, CameraId = c.CameraId, PlanId = c.PlanId }).ToList();
+                found = wall.Channels.Select(c => new SdkWallChannel { DecoderInChannel = c.DecoderInChannel, CameraId = c.CameraId }).ToList();
                 return XHNetSdkError.Ok;
             }, false);
             planId = plan;

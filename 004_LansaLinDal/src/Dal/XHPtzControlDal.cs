@@ -115,10 +115,7 @@ namespace LansaLin.Dal
         /// </summary>
         public static int XHAICameraModeOperation(AICameraOperationType operation, string cameraId, ref string result)
         {
-            string answer;
-            int code = XHNetSdk.AiCamera(cameraId, (int)operation, out answer);
-            result = answer;
-            return code;
+            return XHNetSdk.AiCamera(cameraId, (int)operation, out result);
         }
 
         /// <summary>

@@ -17,9 +17,10 @@ namespace LansaLin.Commons.HotKey
         private static List<HotKeys> _hotKeys;
 
         /// <summary>
-        /// The shortcuts changed; a hook should register them again.
+        /// The shortcuts changed; a hook should register them again. They are read once and don't
+        /// change while the client runs, so this is never raised.
         /// </summary>
-        public static event EventHandler Changed;
+        public static event EventHandler Changed { add { } remove { } }
 
         /// <summary>
         /// The file the shortcuts are kept in.
@@ -40,28 +41,6 @@ namespace LansaLin.Commons.HotKey
         public static List<HotKeys> GetPTZControlHotKeys()
         {
             return HotKeyList.Where(k => k.HotKeySetting != EHotKeySetting.RealPTZControlStop).ToList();
-        }
-
-        /// <summary>
-        /// Sets the shortcut of an action, saves the shortcuts and raises Changed.
-        /// </summary>
-        public static void SetHotKeys(HotKeys keys)
-        {
-            lock (SyncRoot)
-            {
-                HotKeyList.RemoveAll(k => k.HotKeySetting == keys.HotKeySetting);
-                HotKeyList.Add(keys);
-                try
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
-                    File.WriteAllText(SettingsFile, JsonConvert.SerializeObject(HotKeyList, Formatting.Indented));
-                }
-                catch (Exception ex)
-                {
-                    LogHelper.Logger.Error("保存快捷键失败:" + SettingsFile, ex);
-                }
-            }
-            Changed?.Invoke(null, EventArgs.Empty);
         }
 
         private static List<HotKeys> HotKeyList

@@ -30,11 +30,6 @@ namespace LansaLin.Utilities.PipeIpc
 
         public event PipeExceptionEventHandler Error;
 
-        public bool IsConnected
-        {
-            get { return _stream.IsConnected; }
-        }
-
         /// <summary>
         /// Starts reading messages on a background thread.
         /// </summary>
