@@ -4,7 +4,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 
 namespace PlatformServer
@@ -32,25 +31,7 @@ namespace PlatformServer
         {
             var router = new Router(store);
             router.Add("/", r => Command(store, r), false);
-            _listener = new HttpListener();
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            var listener = _listener;
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    try
-                    {
-                        var context = listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => router.Dispatch(context));
-                    }
-                    catch (Exception)
-                    {
-                        return;
-                    }
-                }
-            }) { IsBackground = true, Name = "LocalPttClient" }.Start();
+            _listener = Server.Listen(port, router, "LocalPttClient");
         }
 
         /// <summary>

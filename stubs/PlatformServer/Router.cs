@@ -1,6 +1,7 @@
 // Stand-in for the platform's servers (3A and the servers ClientConfig points at): routing and the session check.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 
@@ -12,6 +13,7 @@ namespace PlatformServer
     public class Router
     {
         private readonly Dictionary<string, Tuple<Handler, bool>> _routes = new Dictionary<string, Tuple<Handler, bool>>(StringComparer.OrdinalIgnoreCase);
+        private readonly List<Tuple<Regex, Tuple<Handler, bool>>> _patterns = new List<Tuple<Regex, Tuple<Handler, bool>>>();
         private readonly Store _store;
 
         /// <summary>
@@ -44,6 +46,14 @@ namespace PlatformServer
         }
 
         /// <summary>
+        /// Registers every path that the pattern matches (tried after the exact paths).
+        /// </summary>
+        public void Add(Regex pattern, Handler handler, bool needsSession = true)
+        {
+            _patterns.Add(Tuple.Create(pattern, Tuple.Create(handler, needsSession)));
+        }
+
+        /// <summary>
         /// Answers one request: 404 for an unknown path, "005" for a missing session, 500 with the message on an error.
         /// </summary>
         public void Dispatch(HttpListenerContext context)
@@ -54,6 +64,10 @@ namespace PlatformServer
                 var request = new Request(context);
                 Tuple<Handler, bool> route;
                 if (!_routes.TryGetValue(request.Path, out route))
+                {
+                    route = _patterns.FirstOrDefault(p => p.Item1.IsMatch(request.Path))?.Item2;
+                }
+                if (route == null)
                 {
                     reply = Reply.Envelope("404", "no such endpoint: " + request.Path);
                     reply.Status = 404;

@@ -56,10 +56,34 @@ namespace PlatformServer
             {
                 ((IHandlerSet)Activator.CreateInstance(type)).Register(Router, Store);
             }
-            _listener = new HttpListener();
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true, Name = "PlatformServer" }.Start();
+            _listener = Listen(port, Router, "PlatformServer");
+        }
+
+        /// <summary>
+        /// Listens on 127.0.0.1:port and hands each request to the router until the listener is closed.
+        /// </summary>
+        public static HttpListener Listen(int port, Router router, string name)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try
+                    {
+                        context = listener.GetContext();
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                    ThreadPool.QueueUserWorkItem(_ => router.Dispatch(context));
+                }
+            }) { IsBackground = true, Name = name }.Start();
+            return listener;
         }
 
         /// <summary>
@@ -69,24 +93,6 @@ namespace PlatformServer
         {
             _listener?.Close();
             _listener = null;
-        }
-
-        private void Listen()
-        {
-            var listener = _listener;
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Router.Dispatch(context));
-            }
         }
     }
 }

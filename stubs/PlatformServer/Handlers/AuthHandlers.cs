@@ -101,12 +101,23 @@ namespace PlatformServer.Handlers
             var userId = store.SessionUser(sessionId);
             store.CloseSession(sessionId);
             var online = store.Area("org")["online"]?[userId ?? ""] as JObject;
+            if (online != null)
+            {
+                CountOnline(online);
+            }
+            return Reply.Ok();
+        }
+
+        /// <summary>
+        /// Sets LastOnlineSeconds to the seconds since LastLoginTime (as LoginReply writes it).
+        /// </summary>
+        public static void CountOnline(JObject online)
+        {
             DateTime since;
-            if (online != null && DateTime.TryParseExact((string)online["LastLoginTime"], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out since))
+            if (DateTime.TryParseExact((string)online["LastLoginTime"], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out since))
             {
                 online["LastOnlineSeconds"] = Math.Round((DateTime.Now - since).TotalSeconds);
             }
-            return Reply.Ok();
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for the 3A server's case-judging endpoints that CaseJudgeServiceContext calls (add a case record,
 // the case list, start and end judging, the info record, the last judged case, the repetition check, the
-// info dictionary). ChannelServerContext.AddCase, GetCaseNameAndNO and GetInfoDictionaryList post to the same paths.
+// info dictionary). ChannelServerContext.AddCase, GetCaseNameAndNO and GetInfoDictionaryList post to the same paths; its GetCaseInfoByNO looks a case up by number.
 // Data: area "cases" (list: the cases; records: the info records entered, one per case and user;
 // judging: user id to the case he is judging; dictionary), users and orgs from areas "auth" and "org".
 using System;
@@ -30,6 +30,11 @@ namespace PlatformServer.Handlers
             router.Add("/AAA/xEye/case/repertitionCase.do", r => Repetition(store, r));
             router.Add("/AAA/xEye/infodictionary/getInfoDictionaryCase.do", r => KindsOfCode(store, r));
             router.Add("/AAA/xEye/infodictionary/getInfoDictionaryList.do", r => Dictionary(store, r));
+            router.Add("/AAA/xEye/casejudge/getCaseInfoByNO.do", r =>
+            {
+                var found = Case(store, r.Get("ajbh"));
+                return found == null ? NoCase() : Reply.Ok("caseInfo", found);
+            });
         }
 
         private static JObject User(Store store, string userId)

@@ -139,12 +139,7 @@ namespace PlatformServer.Handlers
             {
                 return Unknown("类目");
             }
-            var gone = new List<JObject> { category };
-            for (int i = 0; i < gone.Count; i++)
-            {
-                gone.AddRange(Categories(store).Where(c => (string)c["Pid"] == (string)gone[i]["ID"]));
-            }
-            gone.ForEach(c => c.Remove());
+            Rows.Subtree(Categories(store), category).ForEach(c => c.Remove());
             return Reply.Ok();
         }
 

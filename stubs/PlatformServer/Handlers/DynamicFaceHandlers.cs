@@ -41,14 +41,12 @@ namespace PlatformServer.Handlers
         {
             router.Add("/api/oauth/token", r => Token(store, r), false);
             router.Add("/ifass/searchYunT/v1.do", r => Relay(store, r));
-            for (int page = 1; page <= 100; page++)
+            var records = new Regex("^/api/intellif/face/param/camera/page/([1-9][0-9]?|100)/pagesize/([1-9][0-9]?|100)$", RegexOptions.IgnoreCase);
+            router.Add(records, r =>
             {
-                for (int size = 1; size <= 100; size++)
-                {
-                    int p = page, s = size;
-                    router.Add("/api/intellif/face/param/camera/page/" + p + "/pagesize/" + s, r => Reply.Json(FaceRecords(store, r.Json ?? new JObject(), p, s)), false);
-                }
-            }
+                var page = records.Match(r.Path).Groups;
+                return Reply.Json(FaceRecords(store, r.Json ?? new JObject(), int.Parse(page[1].Value), int.Parse(page[2].Value)));
+            }, false);
         }
 
         private static JObject Body(JToken data, int total = 0, int maxPage = 0)
@@ -63,8 +61,7 @@ namespace PlatformServer.Handlers
 
         private static JArray Items(Store store, string name)
         {
-            var area = store.Area("ifaas");
-            return area[name] as JArray ?? (JArray)(area[name] = new JArray());
+            return Rows.Table(store, "ifaas", name);
         }
 
         /// <summary>
@@ -99,8 +96,7 @@ namespace PlatformServer.Handlers
                 var match = api.Item1.Match(target);
                 if (match.Success)
                 {
-                    var json = new JObject { ["retCode"] = "000", ["msg"] = "成功", ["resultStr"] = api.Item2(store, match, request).ToString(Newtonsoft.Json.Formatting.None) };
-                    return Reply.Json(json);
+                    return Reply.Ok("resultStr", api.Item2(store, match, request).ToString(Newtonsoft.Json.Formatting.None));
                 }
             }
             return Reply.Envelope("002", "不支持的云天接口: " + url);
@@ -157,9 +153,7 @@ namespace PlatformServer.Handlers
             {
                 return Fail("图片为空或不是Base64");
             }
-            var area = store.Area("ifaas");
-            var id = ((long?)area["nextId"] ?? 1).ToString(CultureInfo.InvariantCulture);
-            area["nextId"] = long.Parse(id, CultureInfo.InvariantCulture) + 1;
+            var id = Rows.NextId(store, "ifaas", "nextId");
             var image = new JObject
             {
                 ["id"] = id, ["time"] = DateTimeOffset.Now.ToUnixTimeMilliseconds(), ["uri"] = "/api/intellif/image/" + id + ".jpg",

@@ -27,7 +27,7 @@ namespace PlatformServer.Handlers
             {
                 return Reply.Envelope("001", "参数错误");
             }
-            if (store.Find("camera", "cameras", "id", request.Get("cameraId")) == null)
+            if (CameraData.Camera(store, request.Get("cameraId")) == null)
             {
                 return Reply.Envelope("002", "摄像机不存在");
             }
@@ -35,8 +35,7 @@ namespace PlatformServer.Handlers
             {
                 return Reply.Envelope("002", "用户不存在");
             }
-            var failures = store.Area("failures");
-            var reports = failures["reports"] as JArray ?? (JArray)(failures["reports"] = new JArray());
+            var reports = Rows.Table(store, "failures", "reports");
             var report = (JObject)request.Json.DeepClone();
             report["Id"] = (reports.Count + 1).ToString();
             reports.Add(report);

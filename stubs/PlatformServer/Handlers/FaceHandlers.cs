@@ -201,9 +201,7 @@ namespace PlatformServer.Handlers
 
         private static void AddConfirm(Store store, string guid, string userId, JToken member)
         {
-            var face = store.Area("face");
-            var confirms = face["confirms"] as JArray ?? (JArray)(face["confirms"] = new JArray());
-            confirms.Add(new JObject { ["guid"] = guid, ["userId"] = userId, ["personId"] = member["id"], ["idCard"] = member["idCard"] });
+            Rows.Table(store, "face", "confirms").Add(new JObject { ["guid"] = guid, ["userId"] = userId, ["personId"] = member["id"], ["idCard"] = member["idCard"] });
         }
 
         /// <summary>

@@ -37,13 +37,12 @@ namespace PlatformServer.Handlers
 
         private static Reply Ok(JToken data = null)
         {
-            return Reply.Json(new JObject { ["retCode"] = "000", ["msg"] = "成功", ["data"] = data });
+            return Reply.Ok("data", data);
         }
 
         private static JArray Items(Store store, string name)
         {
-            var area = store.Area("faceSubscription");
-            return area[name] as JArray ?? (JArray)(area[name] = new JArray());
+            return Rows.Table(store, "faceSubscription", name);
         }
 
         private static JObject Task(Store store, string id)
@@ -65,10 +64,7 @@ namespace PlatformServer.Handlers
             {
                 return Reply.Envelope("002", "未登录订阅服务器或任务名称为空");
             }
-            var area = store.Area("faceSubscription");
-            var id = (int?)area["nextId"] ?? 1;
-            area["nextId"] = id + 1;
-            var task = new JObject { ["id"] = id.ToString(CultureInfo.InvariantCulture), ["createtime"] = Now() };
+            var task = new JObject { ["id"] = Rows.NextId(store, "faceSubscription", "nextId"), ["createtime"] = Now() };
             foreach (var field in new[] { "userid", "name", "subDatabase", "cameras", "threshold", "pushUser", "subPeriod", "exectime", "lng", "lat", "addr" })
             {
                 task[field] = request[field];
@@ -150,16 +146,13 @@ namespace PlatformServer.Handlers
                 {
                     continue;
                 }
-                var area = store.Area("faceSubscription");
-                var id = (int?)area["nextId"] ?? 1;
-                area["nextId"] = id + 1;
                 var seen = (JObject)person.DeepClone();
                 seen["xt"] = capture["xt"];
                 seen["dt"] = capture["dt"];
                 seen["fz"] = ((int?)task["threshold"] ?? 0).ToString(CultureInfo.InvariantCulture);
                 var alarm = new JObject
                 {
-                    ["id"] = id.ToString(CultureInfo.InvariantCulture), ["taskid"] = task["id"], ["sj"] = capture["time"], ["taskname"] = task["name"],
+                    ["id"] = Rows.NextId(store, "faceSubscription", "nextId"), ["taskid"] = task["id"], ["sj"] = capture["time"], ["taskname"] = task["name"],
                     ["taskuserid"] = task["userid"], ["peopleList"] = new JArray(seen)
                 };
                 Items(store, "pushes").Add(new JObject { ["alarm"] = alarm, ["users"] = new JArray(users), ["status"] = 0 });

@@ -27,8 +27,7 @@ namespace PlatformServer.Handlers
             {
                 return Reply.Envelope("001", "操作编码不能为空");
             }
-            var logs = store.Area("logs");
-            var records = logs["moduleOps"] as JArray ?? (JArray)(logs["moduleOps"] = new JArray());
+            var records = Rows.Table(store, "logs", "moduleOps");
             var record = (JObject)request.Json.DeepClone();
             record["SessionUserId"] = request.UserId;
             records.Add(record);

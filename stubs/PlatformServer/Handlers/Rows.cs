@@ -2,6 +2,7 @@
 // common-table endpoints (their rows are read and written with field names matched without case).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -92,6 +93,29 @@ namespace PlatformServer.Handlers
                 Set(row, "Id", id);
             }
             return id;
+        }
+
+        /// <summary>
+        /// The row and every row below it (a child's "Pid" is its parent's "Id", names matched without case).
+        /// </summary>
+        public static List<JObject> Subtree(IEnumerable<JObject> rows, JObject root)
+        {
+            var result = new List<JObject> { root };
+            for (int i = 0; i < result.Count; i++)
+            {
+                result.AddRange(rows.Where(r => Field(r, "Pid") == Field(result[i], "Id")));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The next number (1 first) of a counter kept in an area, as text.
+        /// </summary>
+        public static string NextId(Store store, string area, string counter)
+        {
+            var next = (long?)store.Area(area)[counter] ?? 1;
+            store.Area(area)[counter] = next + 1;
+            return next.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace PlatformServer.Handlers
             {
                 return Reply.Envelope("002", "手机号码格式错误");
             }
-            var sms = store.Area("sms");
-            var sent = sms["sent"] as JArray ?? (JArray)(sms["sent"] = new JArray());
+            var sent = Rows.Table(store, "sms", "sent");
             var time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             foreach (var number in numbers)
             {

@@ -54,19 +54,6 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// The group and every group below it.
-        /// </summary>
-        private static List<JObject> Subtree(Store store, JObject group)
-        {
-            var result = new List<JObject> { group };
-            for (int i = 0; i < result.Count; i++)
-            {
-                result.AddRange(Groups(store).Where(g => (string)g["pid"] == (string)result[i]["id"]));
-            }
-            return result;
-        }
-
-        /// <summary>
         /// {"userid"}: "treeList", the user's own themes (myCustFlag 0) and those shared with him (myCustFlag 1,
         /// with the groups below them): folders as type 1, their cameras as type 2 with the folder as pid. By id
         /// ({"id"}): that theme and what lies below it. "002" for an unknown user or theme.
@@ -86,14 +73,14 @@ namespace PlatformServer.Handlers
                 {
                     return Unknown("主题");
                 }
-                Subtree(store, group).ForEach(g => flags[g] = (string)group["userid"] == userId ? 0 : 1);
+                Rows.Subtree(Groups(store), group).ForEach(g => flags[g] = (string)group["userid"] == userId ? 0 : 1);
             }
             else
             {
                 Groups(store).Where(g => (string)g["userid"] == userId).ToList().ForEach(g => flags[g] = 0);
                 foreach (var shared in Groups(store).Where(g => g["shares"]?.Any(s => (string)s["userId"] == userId) == true).ToList())
                 {
-                    Subtree(store, shared).ForEach(g => flags[g] = 1);
+                    Rows.Subtree(Groups(store), shared).ForEach(g => flags[g] = 1);
                 }
             }
             var tree = new JArray();
@@ -117,7 +104,7 @@ namespace PlatformServer.Handlers
                     tree.Add(camera);
                 }
             }
-            return Reply.Json(new JObject { ["retCode"] = "000", ["msg"] = "成功", ["treeList"] = tree });
+            return Reply.Ok("treeList", tree);
         }
 
         /// <summary>
@@ -232,7 +219,7 @@ namespace PlatformServer.Handlers
             {
                 return Unknown("主题");
             }
-            foreach (var gone in Subtree(store, group))
+            foreach (var gone in Rows.Subtree(Groups(store), group))
             {
                 Entries(store).Where(e => (string)e["groupId"] == (string)gone["id"]).ToList().ForEach(e => e.Remove());
                 gone.Remove();

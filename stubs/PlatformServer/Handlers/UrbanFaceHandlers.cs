@@ -158,9 +158,7 @@ namespace PlatformServer.Handlers
             {
                 return Code("002", "比中信息不存在");
             }
-            var area = store.Area("urbanFace");
-            var confirms = area["confirms"] as JArray ?? (JArray)(area["confirms"] = new JArray());
-            confirms.Add(new JObject { ["guid"] = request["guid"], ["idcard"] = request["idcard"], ["similarity"] = request["similarity"] });
+            Rows.Table(store, "urbanFace", "confirms").Add(new JObject { ["guid"] = request["guid"], ["idcard"] = request["idcard"], ["similarity"] = request["similarity"] });
             return Code("000", "确认成功");
         }
 
@@ -235,8 +233,7 @@ namespace PlatformServer.Handlers
 
         private static JArray Tasks(Store store)
         {
-            var area = store.Area("urbanFace");
-            return area["tasks"] as JArray ?? (JArray)(area["tasks"] = new JArray());
+            return Rows.Table(store, "urbanFace", "tasks");
         }
 
         private static JObject Task(Store store, string id)
@@ -289,10 +286,7 @@ namespace PlatformServer.Handlers
             var task = existing;
             if (task == null)
             {
-                var area = store.Area("urbanFace");
-                var id = (int?)area["nextTaskId"] ?? 1;
-                area["nextTaskId"] = id + 1;
-                task = new JObject { ["id"] = id.ToString(CultureInfo.InvariantCulture), ["status"] = 1, ["taskStatus"] = "布控中", ["createtime"] = now };
+                task = new JObject { ["id"] = Rows.NextId(store, "urbanFace", "nextTaskId"), ["status"] = 1, ["taskStatus"] = "布控中", ["createtime"] = now };
                 Tasks(store).Add(task);
             }
             foreach (var field in new[] { "name", "areaId", "username", "ajbh", "gjjsr", "grade", "context", "kuids", "cameras", "threshold" })

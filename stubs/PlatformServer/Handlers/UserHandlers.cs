@@ -37,16 +37,12 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// An org and every org below it.
+        /// An org and every org below it (none for an unknown org).
         /// </summary>
         private static List<JObject> Subtree(Store store, string orgId)
         {
-            var result = Orgs(store).Where(o => (string)o["Id"] == orgId).ToList();
-            for (int i = 0; i < result.Count; i++)
-            {
-                result.AddRange(Orgs(store).Where(o => (string)o["Pid"] == (string)result[i]["Id"]));
-            }
-            return result;
+            var org = store.Find("org", "orgs", "Id", orgId);
+            return org == null ? new List<JObject>() : Rows.Subtree(Orgs(store), org);
         }
 
         private static JObject OrgNode(JObject org)
@@ -143,10 +139,9 @@ namespace PlatformServer.Handlers
             var userId = (string)user["Id"];
             var online = (JObject)(store.Area("org")["online"]?[userId]?.DeepClone() ?? new JObject());
             int sessions = store.SessionCount(userId);
-            DateTime since;
-            if (sessions > 0 && DateTime.TryParseExact((string)online["LastLoginTime"], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out since))
+            if (sessions > 0)
             {
-                online["LastOnlineSeconds"] = Math.Round((DateTime.Now - since).TotalSeconds);
+                AuthHandlers.CountOnline(online);
             }
             online["UserId"] = userId;
             online["LoginName"] = user["LoginName"];
