@@ -1,5 +1,6 @@
 using LansaLin.CommonControlLibrary.ViewModels;
 using System;
+using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,6 +19,49 @@ namespace LansaLin.CommonControlLibrary.Views
         {
             InitializeComponent();
             this.DataContext = viewModel;
+            this.pbFtpPwd.Password = viewModel.FtpPwd ?? string.Empty;
+            viewModel.PropertyChanged += ViewModel_PropertyChanged;
+        }
+
+        /// <summary>
+        /// Loads the camera tree when the window opens.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as WinCameraCheckPlanViewModel)?.LoadedCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// A password box can't be bound: its text goes to the view model as it is typed.
+        /// </summary>
+        private void FtpPwd_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            WinCameraCheckPlanViewModel viewModel = this.DataContext as WinCameraCheckPlanViewModel;
+            if (viewModel != null)
+            {
+                viewModel.FtpPwd = this.pbFtpPwd.Password;
+            }
+        }
+
+        /// <summary>
+        /// The view model clears the password when anonymous login is toggled; the box follows.
+        /// </summary>
+        private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            string password = (sender as WinCameraCheckPlanViewModel).FtpPwd ?? string.Empty;
+            if (e.PropertyName == "FtpPwd" && this.pbFtpPwd.Password != password)
+            {
+                this.pbFtpPwd.Password = password;
+            }
+        }
+
+        /// <summary>
+        /// A click on a node's check box (not the view model's own changes to the other nodes)
+        /// updates the count and the nodes above and below it.
+        /// </summary>
+        private void NodeCheckBox_Click(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as WinCameraCheckPlanViewModel)?.SelectSingleCommand.Execute((sender as FrameworkElement).DataContext);
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
