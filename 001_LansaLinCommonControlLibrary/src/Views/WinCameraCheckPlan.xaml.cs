@@ -44,12 +44,17 @@ namespace LansaLin.CommonControlLibrary.Views
         }
 
         /// <summary>
-        /// The view model clears the password when anonymous login is toggled; the box follows.
+        /// The view model clears the password when anonymous login is toggled; the box follows. Other
+        /// properties also change on the tree-loading thread, so they are left alone.
         /// </summary>
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (e.PropertyName != "FtpPwd")
+            {
+                return;
+            }
             string password = (sender as WinCameraCheckPlanViewModel).FtpPwd ?? string.Empty;
-            if (e.PropertyName == "FtpPwd" && this.pbFtpPwd.Password != password)
+            if (this.pbFtpPwd.Password != password)
             {
                 this.pbFtpPwd.Password = password;
             }
