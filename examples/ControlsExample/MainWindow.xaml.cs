@@ -59,7 +59,7 @@ namespace ControlsExample
         private void ShowControls()
         {
             tabPtz.Content = new PtzControlView();
-            tabPatrol.Content = new PatrolGroupTree { DataContext = new PatrolGroupTreeViewModel() };
+            tabPatrol.Content = new PatrolGroupTree();
             var planTreeViewModel = new MatrixPlanTreeViewModel();
             BindingOperations.EnableCollectionSynchronization(planTreeViewModel.PlanTreeItems, _planTreeLock);
             planTree.ItemsSource = PlanTreeChildrenConverter.ChildrenOf(planTreeViewModel, null);

@@ -138,6 +138,9 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                     // 设备ID
                     CameraId = CheckData(camera.Id);
 
+                    // 设备名称: the detail has no device name, so the camera's own name is shown.
+                    DeviceName = CheckData(camera.Channelname);
+
                     // 设备编号
                     CameraCode = CheckData(cameraInfo.cameraCode);
 

@@ -11,7 +11,7 @@ namespace LansaLin.CommonControlLibrary.Views
     {
         /// <summary>
         /// Registered with no metadata, so the default is null and a change triggers no callback in
-        /// this class.
+        /// this class; the XAML binds htmlPannel.Text to it.
         /// </summary>
         public static readonly DependencyProperty HtmlContentProperty =
            DependencyProperty.Register(

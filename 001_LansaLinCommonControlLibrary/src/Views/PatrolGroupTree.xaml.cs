@@ -49,6 +49,7 @@ namespace LansaLin.CommonControlLibrary.Views
         public PatrolGroupTree(bool isMatrix = false)
         {
             InitializeComponent();
+            this.DataContext = new PatrolGroupTreeViewModel();
             this.InitContextMenuEvents();
             this.IsMatrixPatrol = isMatrix;
             // The current cell index is kept in _disPlayCell so the control knows which screen

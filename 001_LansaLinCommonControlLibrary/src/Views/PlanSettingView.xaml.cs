@@ -415,6 +415,27 @@ namespace LansaLin.CommonControlLibrary.Views
             }
         }
 
+        /// <summary>
+        /// A double-click on a camera adds it to the group of the current split screen.
+        /// </summary>
+        private void lstBoxChannel_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            this.ViewModel.SelectionCommand.Execute(this.lstBoxChannel.SelectedItem as Channelinfo);
+        }
+
+        /// <summary>
+        /// Applies a rotation time picked in the combo. The binding also moves the selection when
+        /// another split screen is chosen; that value is already the screen's own and is skipped.
+        /// </summary>
+        private void cbbTime_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var current = this.ViewModel.CurrentSplitScreen;
+            if (this.cbbTime.SelectedItem is int time && current != null && current.Displaytimeinterval != time)
+            {
+                this.ViewModel.SelectionChangedCommand.Execute(time.ToString());
+            }
+        }
+
         private void gridScreen_KeyDown(object sender, KeyEventArgs e)
         {
             //Ctrl

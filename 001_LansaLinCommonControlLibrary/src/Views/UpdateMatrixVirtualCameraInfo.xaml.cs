@@ -42,5 +42,10 @@ namespace LansaLin.CommonControlLibrary.Views
         {
             this.DragMove();
         }
+
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
     }
 }

@@ -19,6 +19,8 @@ namespace LansaLin.CommonControlLibrary.Views
         public XHPatrolGroupSetting()
         {
             InitializeComponent();
+            this.btnOK.Click += new RoutedEventHandler(this.btnOK_Click);
+            this.btnCancel.Click += new RoutedEventHandler(this.btnCancel_Click);
         }
 
         /// <summary>
@@ -58,10 +60,6 @@ namespace LansaLin.CommonControlLibrary.Views
             }
 
             this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            // The click handlers are attached here and not in XAML. Only one group constructor
-            // runs in any chain, so each handler is attached once.
-            this.btnOK.Click += new RoutedEventHandler(this.btnOK_Click);
-            this.btnCancel.Click += new RoutedEventHandler(this.btnCancel_Click);
         }
         /// <summary>
         /// 构造函数
@@ -100,8 +98,6 @@ namespace LansaLin.CommonControlLibrary.Views
             {
                 this.Title = "轮巡设置";
             }
-            this.btnOK.Click += new RoutedEventHandler(this.btnOK_Click);
-            this.btnCancel.Click += new RoutedEventHandler(this.btnCancel_Click);
         }
 
         /// <summary>

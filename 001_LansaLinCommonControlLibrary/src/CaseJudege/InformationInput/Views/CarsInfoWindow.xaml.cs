@@ -4,6 +4,7 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.Views
     using DevExpress.Data.Filtering;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Input;
     using LansaLin.CommonControlLibrary.CaseJudege;
     using LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels;
 
@@ -21,5 +22,13 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.Views
             // CenterScreen centres on the screen, not on the owner.
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;   
         }                                                
+
+        /// <summary>
+        /// A click on the entry that is already selected reloads it into the form.
+        /// </summary>
+        private void ListBox_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            ((CarInfosViewModel)this.DataContext).PreviewMouseLeftButtonUpCmd.Execute(e);
+        }
     }
 }

@@ -2,6 +2,8 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.Views
 {
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Input;
+    using LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels;
 
     /// <summary>
     /// ThingsInfoWindow.xaml 的交互逻辑
@@ -15,5 +17,13 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.Views
             this.Owner = Application.Current.MainWindow;
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;                      
         }          
+
+        /// <summary>
+        /// A click on the entry that is already selected reloads it into the form.
+        /// </summary>
+        private void ListBox_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            ((ThingInfosViewModel)this.DataContext).PreviewMouseLeftButtonUpCmd.Execute(e);
+        }
     }
 }
