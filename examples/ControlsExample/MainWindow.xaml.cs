@@ -1,11 +1,14 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Data;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.UI;
 using LansaLin.CommonControlLibrary.ViewModels;
 using LansaLin.CommonControlLibrary.Views;
 using LansaLin.Dal.Commons;
+using LansaLin.Entities;
+using LansaLin.IModule;
 using LansaLin.Service;
 using LansaLin.Service.ServerContext;
 using LansaLin.Tools;
@@ -58,12 +61,24 @@ namespace ControlsExample
         /// </summary>
         private void ShowControls()
         {
-            tabPtz.Content = new PtzControlView();
+            ptzHost.Content = new PtzControlView();
+            cmbCamera.ItemsSource = ChannelServerContext.SearchChannelByName(JsonHelper.SerializeObject(new { Keyword = "", PageNo = 1 }));
             tabPatrol.Content = new PatrolGroupTree { DataContext = new PatrolGroupTreeViewModel() };
             var planTreeViewModel = new MatrixPlanTreeViewModel();
             BindingOperations.EnableCollectionSynchronization(planTreeViewModel.PlanTreeItems, _planTreeLock);
             planTree.ItemsSource = PlanTreeChildrenConverter.ChildrenOf(planTreeViewModel, null);
             tabs.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// Hands the PTZ panel the chosen camera as a host does when a video is chosen: the camera
+        /// is authorised, PTZ control is allowed, then the channel changes.
+        /// </summary>
+        private void cmbCamera_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Messenger.Default.Send(true, MessengerTokenEnum.Authorized);
+            Messenger.Default.Send(true, MessengerTokenEnum.FuncAuthorityPTZCtrl);
+            Messenger.Default.Send(cmbCamera.SelectedItem as Channelinfo, MessengerTokenEnum.ChangeChannel);
         }
     }
 }

@@ -174,6 +174,25 @@ namespace LansaLin.CommonControlLibrary.Views
             }
         }
 
+        /// <summary>
+        /// Pressing a pad button starts the PTZ operation whose code is the button's Tag.
+        /// </summary>
+        private void PtzButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            this.ViewModel.IsMousePressed = true;
+            this.ViewModel.StartPtzCtrlCmd.Execute((string)((FrameworkElement)sender).Tag);
+        }
+
+        /// <summary>
+        /// Releasing it stops the camera (the button holds the mouse capture, so the release comes
+        /// here even off the button).
+        /// </summary>
+        private void PtzButton_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            this.ViewModel.IsMousePressed = false;
+            this.ViewModel.StopPtzCtrlCmd.Execute((string)((FrameworkElement)sender).Tag);
+        }
+
         /// <summary>注册一次性热键-上下左右停</summary>
         private void RegisterHotKey()
         {
