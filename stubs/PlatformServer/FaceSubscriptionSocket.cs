@@ -1,6 +1,6 @@
 // Stand-in for the face subscription server's WebSocket (ws://…/websocket) that FaceSubscriptionServiceContext
 // logs in on and receives pushed alarms from. Mono's HttpListener has no WebSocket support, so this runs on a
-// WebSocketSharp server of its own on a free loopback port (area "faceSubscription", key "socketPort").
+// WebSocketSharp server of its own on the loopback port that the store names (area "faceSubscription", key "socketPort").
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
@@ -38,15 +38,13 @@ namespace PlatformServer
         public string UserId { get; private set; }
 
         /// <summary>
-        /// Starts the WebSocket server on a free loopback port and notes the port in the store.
+        /// Starts the WebSocket server on the loopback port that the store names.
         /// </summary>
         public static WebSocketServer Start(Store store)
         {
-            var port = Server.FreePort();
-            var server = new WebSocketServer(IPAddress.Loopback, port);
+            var server = new WebSocketServer(IPAddress.Loopback, (int)store.Area("faceSubscription")["socketPort"]);
             server.AddWebSocketService(Path, () => new FaceSubscriptionSocket(store));
             server.Start();
-            store.Area("faceSubscription")["socketPort"] = port;
             return server;
         }
 

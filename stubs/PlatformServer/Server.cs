@@ -43,12 +43,14 @@ namespace PlatformServer
         }
 
         /// <summary>
-        /// Loads the data file (default: data/platform.json beside the assembly) and starts listening.
+        /// Loads the data file (default: data/platform.json beside the assembly) and starts listening; the face
+        /// subscription WebSocket listens on socketPort, or on a free port when it is 0.
         /// </summary>
-        public void Start(int port, string dataFile = null)
+        public void Start(int port, string dataFile = null, int socketPort = 0)
         {
             Port = port;
             Store = Store.Load(dataFile ?? Store.DefaultDataFile, port);
+            Store.Area("faceSubscription")["socketPort"] = socketPort > 0 ? socketPort : FreePort();
             Router = new Router(Store);
             var sets = typeof(Server).Assembly.GetTypes()
                 .Where(t => typeof(IHandlerSet).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract);

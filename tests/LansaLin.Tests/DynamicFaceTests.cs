@@ -47,6 +47,20 @@ namespace LansaLin.Tests
         }
 
         [Fact]
+        public void IdCardPhotoPictureAddressAndCaptureGiveTheirImages()
+        {
+            var store = _platform.Server.Store;
+            var id = DynamicFaceServiceContext.GetIdCardImageId("440304199001011234");
+            Assert.Equal("/api/intellif/image/" + id + ".jpg", DynamicFaceServiceContext.GetIntellIfFaceImageByFaceId(id).Uri);
+            Assert.Equal("", DynamicFaceServiceContext.GetIdCardImageId("440304000000000000"));
+            var remote = DynamicFaceServiceContext.UploadRemoteImage("http://127.0.0.1:" + _platform.Port + "/api/intellif/face/5001.jpg", true, 1);
+            Assert.Equal((string)store.Find("ifaas", "faces", "id", "5001")["photo"], (string)store.Find("ifaas", "images", "id", remote.Id)["data"]);
+            Assert.Null(DynamicFaceServiceContext.UploadRemoteImage("http://127.0.0.1:" + _platform.Port + "/api/intellif/face/9999.jpg", true, 1));
+            Assert.Equal(10, DynamicFaceServiceContext.GetIntellIfImageInfoByFaceId("5001").FaceRectModel.Rect.Left);
+            Assert.Null(DynamicFaceServiceContext.GetIntellIfImageInfoByFaceId("9999"));
+        }
+
+        [Fact]
         public void UploadedFaceIsFoundByEverySearchAndCounted()
         {
             var path = TestImages.Png(Color.Green);

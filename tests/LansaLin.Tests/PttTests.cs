@@ -28,6 +28,7 @@ namespace LansaLin.Tests
             var video = JObject.Parse(MicroServer.SentMicro4Gpttvideo("{\"token\":\"" + login["data"]["token"] + "\",\"targetId\":\"T1001\"}", null));
             Assert.Equal("4g001", (string)video["data"]["sourceId"]);
             Assert.Equal("004", (string)JObject.Parse(MicroServer.GetTargetVideo("T1001", "T1003"))["retCode"]);
+            Assert.Equal("002", (string)JObject.Parse(MicroServer.GetTargetVideo("T1001", "T9999"))["retCode"]);
             using (var client = new LocalPttClient())
             {
                 client.Start(_platform.Server.Store);

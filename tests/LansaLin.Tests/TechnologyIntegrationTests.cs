@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Linq;
+using System.Net;
 using LansaLin.Service.ServerContext;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -35,6 +37,21 @@ namespace LansaLin.Tests
             var passes = TechnologyIntegrationServiceContext.GetVehicleRecognitionInfos("1", "1001", new DateTime(2026, 12, 1), new DateTime(2026, 12, 3));
             Assert.Equal(new long[] { 303, 301 }, passes.Select(v => v.ID));
             Assert.Throws<Exception>(() => TechnologyIntegrationServiceContext.GetVehicleRecognitionInfos("1", "1001", new DateTime(2026, 12, 3), new DateTime(2026, 12, 1)));
+        }
+
+        [Fact]
+        public void PassAndFacePicturesLoadThroughTheImageProxy()
+        {
+            PlatformFixture.SetAppSetting("ImageProxyServer", "http://127.0.0.1:" + _platform.Port + "/");
+            var proxy = ConfigurationManager.AppSettings["ImageProxyServer"] + "?url=";
+            var pass = Assert.Single(TechnologyIntegrationServiceContext.GetVehicleRecognitionInfos("1", "1002", new DateTime(2026, 12, 1), new DateTime(2026, 12, 2)));
+            var face = Assert.Single(TechnologyIntegrationServiceContext.GetIntellifFaceInfos("1001", new DateTime(2025, 11, 30), new DateTime(2025, 12, 31), 1, 10));
+            using (var web = new WebClient())
+            {
+                Assert.Equal(Convert.FromBase64String((string)_platform.Server.Store.Find("technologyIntegration", "vehicles", "ImageUri", pass.ImageUri)["Image"]), web.DownloadData(proxy + pass.ImageUri));
+                Assert.Equal(Convert.FromBase64String((string)_platform.Server.Store.Find("ifaas", "faces", "imageData", face.ImageUri)["photo"]), web.DownloadData(proxy + face.ImageUri));
+                Assert.Throws<WebException>(() => web.DownloadData(proxy + "/car/999.jpg"));
+            }
         }
 
         [Fact]

@@ -114,6 +114,21 @@ namespace LansaLin.Tests
         }
 
         [Fact]
+        public void ConfigGivesPlatformsAndLibrariesAndJumpsKeepThePicture()
+        {
+            var config = UrbanFaceService.GetUrbanFaceConfig(new UrbanFaceServerRequestBase(), ref _token).result;
+            Assert.Equal(new[] { "U1", "U2" }, config.platforms.ConvertAll(p => p.platformId));
+            Assert.Equal("重点人员库", config.dataSource[0].libname);
+            var picture = TestImages.Base64(TestImages.Png(Color.Green));
+            var page = UrbanFaceService.JumpUrbanStaticRecgnition(new JumpUrbanStaticRecognitonRequest { imageData = picture, modCode = "M1" }, ref _token).url;
+            Assert.StartsWith("http://127.0.0.1:" + _platform.Port + "/facePlatform/staticRecog?guid=", page);
+            Assert.Contains("threshold=80", UrbanFaceService.JumpUrbanDynamicRecognition(new JumpUrbanDynamicRecognitonRequest { imageData = picture, threshold = 80 }, ref _token).url);
+            var guid = UrbanFaceService.JumpUrbanRecognition(new JumpUrbanRecognitonRequest { imageData = picture }, ref _token).guid;
+            Assert.Equal(picture, (string)Area["uploads"][guid]);
+            Assert.Equal("002", UrbanFaceService.JumpUrbanRecognition(new JumpUrbanRecognitonRequest { imageData = "" }, ref _token).code);
+        }
+
+        [Fact]
         public void OrgTreeComesWithChildren()
         {
             var tree = UrbanFaceService.GetEquipmentTree(ref _token);

@@ -88,7 +88,8 @@ namespace LansaLin.CommonControlLibrary.Model
                         // through the proxy with the original address appended after url=.
                         return ImageUri;
                     case RecognitionModes.Face:
-                        return "http://203.0.113.2:8091/?url=" + ImageUri;
+                        // The appSettings key ImageProxyServer overrides the written image proxy address.
+                        return (System.Configuration.ConfigurationManager.AppSettings["ImageProxyServer"] ?? "http://203.0.113.2:8091/") + "?url=" + ImageUri;
                     default:
                         // Mode is only ever set to Vehicle or Face by the two constructors, so
                         // this branch is reached for no instance built here.

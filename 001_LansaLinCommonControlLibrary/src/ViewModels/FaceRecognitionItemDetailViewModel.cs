@@ -39,7 +39,8 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         private void OnCurrentItemChanged()
         {
             // 报警图片大小
-            ImageUri = "http://203.0.113.2:8091/?url=" + CurrentItem.ImageUri + "";
+            // The appSettings key ImageProxyServer overrides the written image proxy address.
+            ImageUri = (System.Configuration.ConfigurationManager.AppSettings["ImageProxyServer"] ?? "http://203.0.113.2:8091/") + "?url=" + CurrentItem.ImageUri + "";
         }
 
         /// <summary>

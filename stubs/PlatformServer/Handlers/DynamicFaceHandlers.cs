@@ -1,6 +1,7 @@
 // Stand-in for the dynamic face server (IFaaS: /api/oauth/token and /api/intellif/...) and for the 3A relay to it
 // (/ifass/searchYunT/v1.do) that DynamicFaceServiceContext and TechnologyIntegrationServiceContext call: districts,
-// areas, cameras, ID-card photos, image upload, face search, query and statistics, face records by camera.
+// areas, cameras, ID-card photos, image upload (Base64 or by URL), image and capture look-ups, face search, query and
+// statistics, face records by camera.
 // Data: area "ifaas".
 using System;
 using System.Collections.Generic;
@@ -26,6 +27,10 @@ namespace PlatformServer.Handlers
             Tuple.Create(new Regex("^zone\\.child\\.post$"), (Api)Zone),
             Tuple.Create(new Regex("^xinyi\\.api\\.get$"), (Api)IdCard),
             Tuple.Create(new Regex("^image\\.upload\\.base\\.post$"), (Api)Upload),
+            Tuple.Create(new Regex("^/api/intellif/face/search/cid/([^/]+)$"), (Api)IdCardImage),
+            Tuple.Create(new Regex("^/api/intellif/image/upload/url/(True|False)$"), (Api)UploadRemote),
+            Tuple.Create(new Regex("^/api/intellif/image/face/json/([^/]+)$"), (Api)ImageOfFace),
+            Tuple.Create(new Regex("^image\\.face\\.json\\.get$"), (Api)ImageById),
             Tuple.Create(new Regex("^face\\.image\\.get$"), (Api)FacesOfImage),
             Tuple.Create(new Regex("^face\\.search\\.(camera|district|station)\\.post$"), (Api)Search),
             Tuple.Create(new Regex("^/api/intellif/share/face/search/face/page/(\\d+)/pagesize/(\\d+)$"), (Api)Search),
@@ -149,10 +154,14 @@ namespace PlatformServer.Handlers
         private static JObject Upload(Store store, Match target, Request relay)
         {
             var picture = relay.Get("Param");
-            if (FaceMatch.Decode(picture) == null)
-            {
-                return Fail("图片为空或不是Base64");
-            }
+            return FaceMatch.Decode(picture) == null ? Fail("图片为空或不是Base64") : Body(Keep(store, picture), 1, 1);
+        }
+
+        /// <summary>
+        /// Keeps a Base64 picture as an image with a new numeric id; returns the image without its data.
+        /// </summary>
+        private static JObject Keep(Store store, string picture)
+        {
             var id = Rows.NextId(store, "ifaas", "nextId");
             var image = new JObject
             {
@@ -162,7 +171,56 @@ namespace PlatformServer.Handlers
             Items(store, "images").Add(image);
             var answer = (JObject)image.DeepClone();
             answer.Remove("data");
-            return Body(answer, 1, 1);
+            return answer;
+        }
+
+        /// <summary>
+        /// The ID-card number in the URL: the person's record with the photo kept as an image (imageInfo); errCode 1
+        /// for no such person or photo.
+        /// </summary>
+        private static JObject IdCardImage(Store store, Match target, Request relay)
+        {
+            var card = store.Find("ifaas", "idCards", "sfzh", target.Groups[1].Value);
+            if (FaceMatch.Decode((string)card?["xp"]) == null)
+            {
+                return Fail("未找到该身份证的照片");
+            }
+            var person = (JObject)card.DeepClone();
+            person["imageInfo"] = Keep(store, (string)card["xp"]);
+            return Body(person, 1, 1);
+        }
+
+        /// <summary>
+        /// Param = the URL of a picture that this platform serves: keeps that picture as an image; errCode 1 when it
+        /// serves none there (no outside address is fetched).
+        /// </summary>
+        private static JObject UploadRemote(Store store, Match target, Request relay)
+        {
+            var picture = PictureHandlers.Find(store, relay.Get("Param"));
+            return picture == null ? Fail("图片地址无效") : Body(Keep(store, picture), 1, 1);
+        }
+
+        /// <summary>
+        /// The capture id in the URL: the capture as an image (its picture address, time and face rectangle);
+        /// errCode 1 for an unknown capture.
+        /// </summary>
+        private static JObject ImageOfFace(Store store, Match target, Request relay)
+        {
+            var face = store.Find("ifaas", "faces", "id", target.Groups[1].Value);
+            return face == null ? Fail("抓拍不存在") : Body(new JObject
+            {
+                ["id"] = face["id"], ["time"] = face["time"], ["uri"] = face["imageData"], ["faceUri"] = face["imageData"], ["faces"] = 1, ["json"] = face["json"]
+            }, 1, 1);
+        }
+
+        /// <summary>
+        /// Param = an image id: the image without its data; errCode 1 for an unknown image.
+        /// </summary>
+        private static JObject ImageById(Store store, Match target, Request relay)
+        {
+            var image = (JObject)store.Find("ifaas", "images", "id", relay.Get("Param"))?.DeepClone();
+            image?.Remove("data");
+            return image == null ? Fail("图片不存在") : Body(image, 1, 1);
         }
 
         /// <summary>

@@ -2,7 +2,7 @@
 // asks for terminal video (/4gptt/login, /4gptt/video, /4gptt/video/{sourceId}/{targetId}).
 // Data: area "ptt" (accounts, terminals, tokens of logins, calls opened).
 using System;
-using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 
 namespace PlatformServer.Handlers
@@ -14,22 +14,18 @@ namespace PlatformServer.Handlers
     public class PttHandlers : IHandlerSet
     {
         /// <summary>
-        /// Registers login and video; the router matches whole paths, so the temporary-session path is
-        /// registered for every pair of a seeded account or terminal and another terminal.
+        /// Registers login, video and the temporary session (/4gptt/video/{sourceId}/{targetId}, any pair).
         /// </summary>
         public void Register(Router router, Store store)
         {
             router.Add("/4gptt/login", r => Login(store, r), false);
             router.Add("/4gptt/video", r => Video(store, r), false);
-            var ptt = store.Area("ptt");
-            var sources = ptt["accounts"].Select(a => (string)a["Account"]).Concat(ptt["terminals"].Select(t => (string)t["Id"])).ToList();
-            foreach (var source in sources)
+            var pair = new Regex("^/4gptt/video/([^/]+)/([^/]+)$", RegexOptions.IgnoreCase);
+            router.Add(pair, r =>
             {
-                foreach (var target in ptt["terminals"].Select(t => (string)t["Id"]).Where(t => t != source))
-                {
-                    router.Add("/4gptt/video/" + source + "/" + target, r => OpenCall(store, source, target), false);
-                }
-            }
+                var ids = pair.Match(r.Path).Groups;
+                return OpenCall(store, ids[1].Value, ids[2].Value);
+            }, false);
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
-// Stand-in for the urban face platform (/facePlatform/...) that UrbanFaceService calls: token login, face
-// cut-out, upload, 1:N, 1:1, confirm, ID-card photo, dynamic people search, big image, org tree and control
-// tasks. Data: area "urbanFace".
+// Stand-in for the urban face platform (/facePlatform/...) that UrbanFaceService calls: token login, platforms
+// and libraries, the jumps to its recognition pages, face cut-out, upload, 1:N, 1:1, confirm, ID-card photo,
+// dynamic people search, big image, org tree and control tasks. Data: area "urbanFace".
 using System;
 using System.Globalization;
 using System.Linq;
@@ -23,6 +23,10 @@ namespace PlatformServer.Handlers
         {
             router.Add(Prefix + "v2/face/apiAuthorty", r => Reply.Json(Token(store, r.Json ?? new JObject())), false);
             router.Add(Prefix + "v2/face/uploadImage", r => Reply.Json(Known(store, r.Json) ? Upload(store, r.Json) : new JObject { ["code"] = "607", ["message"] = "token已失效" }), false);
+            Add(router, store, "faceRecog/getManufactor", (s, q) => Code("000", "成功", "result", new JObject { ["dataSource"] = s.Area("urbanFace")["libraries"], ["platforms"] = s.Area("urbanFace")["platforms"] }));
+            Add(router, store, "api/staticRecog", (s, q) => Jump(s, q, "staticRecog", "modCode", "searchImmedia"));
+            Add(router, store, "api/dynamicRecog", (s, q) => Jump(s, q, "dynamicRecog", "modCode", "searchImmedia", "startTime", "endTime", "threshold"));
+            Add(router, store, "api/faceSearch", (s, q) => Jump(s, q, null, "type", "searchImmedia"));
             Add(router, store, "faceRecog/cutFace", CutFace);
             Add(router, store, "faceRecog/face1VN", OneVsN);
             Add(router, store, "faceRecog/newComfirm", Confirm);
@@ -91,6 +95,28 @@ namespace PlatformServer.Handlers
         {
             var picture = (string)request["base64"];
             return FaceMatch.Decode(picture) == null ? Code("002", "未检测到人脸") : Code("000", "成功", "faceList", new JArray(picture));
+        }
+
+        /// <summary>
+        /// {imageData, and the fields given}: keeps the picture as an upload (a 1:N can use its guid) and answers the
+        /// address of the platform's page with the upload and those fields, or without a page the guid; "002" when
+        /// imageData is no picture.
+        /// </summary>
+        private static JObject Jump(Store store, JObject request, string page, params string[] fields)
+        {
+            var picture = (string)request["imageData"];
+            if (FaceMatch.Decode(picture) == null)
+            {
+                return Code("002", "图片为空或不是Base64");
+            }
+            var guid = Guid.NewGuid().ToString("N");
+            Table(store, "uploads")[guid] = picture;
+            if (page == null)
+            {
+                return Code("000", "成功", "guid", guid);
+            }
+            var query = string.Concat(fields.Select(f => "&" + f + "=" + Uri.EscapeDataString((string)request[f] ?? "")));
+            return Code("000", "成功", "url", "http://127.0.0.1:" + store.Port + Prefix + page + "?guid=" + guid + query);
         }
 
         /// <summary>
