@@ -3,10 +3,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using DevExpress.Mvvm;
 using LansaLin.Commons;
+using LansaLin.Dal;
+using LansaLin.Dal.Commons;
 using LansaLin.Entities;
 using LansaLin.IModule;
 using LansaLin.Models.Entities;
 using LansaLin.Service;
+using LansaLin.Service.Commons;
 using LansaLin.Service.Custom;
 using LansaLin.Service.ServerContext;
 using Newtonsoft.Json.Linq;
@@ -87,6 +90,33 @@ namespace LansaLin.Tests
         {
             var found = ChannelServerContext.SearchChannelByName("{\"Keyword\":\"路口\",\"PageNo\":1,\"PageSize\":10}");
             Assert.Equal(new[] { "cam-004", "cam-005" }, found.Select(c => c.Id));
+        }
+
+        [Fact]
+        public void FolderCamerasCarryTheirIconMembersAndStatus()
+        {
+            XHBase.CurrentUser = _platform.Login();
+            var proto = XHChannelInfoDal.AsyncGetTwoGroupList(new Channelgroupinfo { Id = "grp-111" }, 1, 10, PririBexRequestUrl.GetPlatformListRequestUri, "", 0, 0, 0).CameraInfos;
+            foreach (var cameras in new[] { proto, ChannelServerContext.GetChannelList("{\"Id\":\"grp-111\"}") })
+            {
+                Assert.Equal(new[] { "cam-002 2/1/2/1/2/2", "cam-003 2/1/2/0/1/2" }, cameras.Select(c =>
+                    $"{c.Id} {c.Icon_Dev_Type_Id}/{c.Icon_CameraPoliceType}/{c.Icon_Location_Type}/{c.Icon_CameraStatus}/{c.Icon_Cameraquality}/{c.Icon_ConstcategoryId}"));
+                // Each view reads its own names of the platform's codes: 1 online, 0 offline.
+                Assert.All(new[] { CameraStatus.ON, CameraStatus.Online, CameraStatus.Normal }, s => Assert.Equal(s, cameras[0].CameraStatus1));
+                Assert.All(new[] { CameraStatus.OFF, CameraStatus.OutOfLine }, s => Assert.Equal(s, cameras[1].CameraStatus1));
+            }
+        }
+
+        [Fact]
+        public void SearchWithoutFolderFindsEveryMatchingCamera()
+        {
+            XHBase.CurrentUser = _platform.Login();
+            var url = PririBexRequestUrl.GetPlatformListRequestUri;
+            Assert.Equal(new[] { "cam-002", "cam-003", "cam-004", "cam-005" }, XHChannelInfoDal.SearchCameras(url, "", 23, 0, 0, 1).Select(c => c.Id));
+            Assert.Equal(new[] { "cam-002", "cam-003" }, XHChannelInfoDal.SearchCameras(url, "小学", 0, 0, 0, 1).Select(c => c.Id));
+            // With a folder, the keyword stays within it: the folder below it and no camera right in it.
+            var folder = XHChannelInfoDal.AsyncGetTwoGroupList(new Channelgroupinfo { Id = "grp-11" }, 1, 10, url, "小学", 0, 0, 0);
+            Assert.Equal(("grp-111", 0), (folder.GroupInfos.Single().Id, folder.CameraInfos.Count));
         }
 
         [Fact]

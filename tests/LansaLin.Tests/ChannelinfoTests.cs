@@ -90,6 +90,9 @@ namespace LansaLin.Tests
             PointMapServerHere();
             var near = ChannelinfoServerContext.GetNearestCameraByLayer("1", "实验小学", "118.785,32.042", 200);
             Assert.Equal(new[] { "cam-002", "cam-003" }, near.Select(c => c.Id));
+            // cam-001, about 520 m away, belongs to an org above zhangsan's: he gets his own cameras only.
+            Assert.Equal(new[] { "cam-002", "cam-003", "cam-001" }, ChannelinfoServerContext.GetNearestCameraByLayer("1", "实验小学", "118.785,32.042", 600).Select(c => c.Id));
+            Assert.Equal(new[] { "cam-002", "cam-003" }, ChannelinfoServerContext.GetNearestCameraByLayer("2", "实验小学", "118.785,32.042", 600).Select(c => c.Id));
         }
 
         [Fact]

@@ -44,7 +44,13 @@ namespace LansaLin.Service.Custom
                 mdev_type = camera.mdev_type,
                 type = camera.type,
                 ssequence = camera.ssequence,
-                MyCustFlag = camera.myCustFlag
+                MyCustFlag = camera.myCustFlag,
+                Icon_Dev_Type_Id = camera.dev_type_id,
+                Icon_CameraPoliceType = camera.camerapolicetype,
+                Icon_Location_Type = LocationType(camera.locationtype),
+                Icon_CameraStatus = camera.camerastatus,
+                Icon_Cameraquality = camera.cameraquality,
+                Icon_ConstcategoryId = camera.constcategoryid
             };
         }
 
@@ -78,8 +84,23 @@ namespace LansaLin.Service.Custom
                 orgName = camera.OrgName,
                 DvrType = camera.Dvrtype,
                 PlatformId = camera.PlatformId,
-                mdev_type = camera.MdevType
+                mdev_type = camera.MdevType,
+                Icon_Dev_Type_Id = camera.DevTypeId,
+                Icon_CameraPoliceType = camera.Camerapolicetype,
+                Icon_Location_Type = LocationType(camera.Locationtype),
+                Icon_CameraStatus = camera.Camerastatus,
+                Icon_Cameraquality = camera.Cameraquality,
+                Icon_ConstcategoryId = camera.Constcategoryid
             };
+        }
+
+        /// <summary>
+        /// The location type that the server sends as text, as a number (0 when empty or not a number).
+        /// </summary>
+        private static int LocationType(string locationType)
+        {
+            int value;
+            return int.TryParse(locationType, out value) ? value : 0;
         }
 
         /// <summary>

@@ -115,8 +115,8 @@ namespace PlatformServer.Handlers
 
         /// <summary>
         /// The cameras the request's user may see that pass its filters: "keyword" (in name, alias, code or
-        /// GB code), "constCategoryId", "cameraQuality", "cameraType" (0 or absent: any) and "labelIds"
-        /// (comma-joined: any of them).
+        /// GB code), "constCategoryId", "cameraQuality", "cameraType" (0 or absent: any; each digit one
+        /// value, e.g. 23: 2 or 3) and "labelIds" (comma-joined: any of them).
         /// </summary>
         public static IEnumerable<JObject> Filtered(Store store, Request request)
         {
@@ -134,7 +134,7 @@ namespace PlatformServer.Handlers
         private static bool Matches(Request request, string field, JToken value)
         {
             var wanted = request.Get(field);
-            return string.IsNullOrEmpty(wanted) || wanted == "0" || wanted == (string)value;
+            return string.IsNullOrEmpty(wanted) || wanted == "0" || wanted.Any(digit => digit.ToString() == (string)value);
         }
 
         /// <summary>

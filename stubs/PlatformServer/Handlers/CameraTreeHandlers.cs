@@ -132,8 +132,9 @@ namespace PlatformServer.Handlers
         /// <summary>
         /// Protobuf PlatforReturnMsg for {"UserId","PlatformId","PageNo","PageSize", filters}: the folders
         /// right below that folder with their camera counts, and one page of the matching cameras right in it.
-        /// The older path leaves out the folders' newer fields (mdev_type, polygon). Without a session:
-        /// retCode "005"; for an unknown folder: "002"; neither has a page.
+        /// The older path leaves out the folders' newer fields (mdev_type, polygon). A search (a keyword or
+        /// "SearchType" and no folder) answers no folders and one page of every matching camera. Without a
+        /// session: retCode "005"; for an unknown folder: "002"; neither has a page.
         /// </summary>
         private static Reply TreePage(Store store, Request request, bool news)
         {
@@ -147,8 +148,10 @@ namespace PlatformServer.Handlers
                 return CameraData.Proto(new PlatforReturnMsg { RetCode = "002", Msg = "目录不存在" });
             }
             var cameras = CameraData.Filtered(store, request).ToList();
+            var search = string.IsNullOrEmpty(request.Get("PlatformId") ?? request.Get("Id"))
+                && (!string.IsNullOrEmpty(request.Get("keyword")) || CameraData.Number(request, "searchType") != 0);
             var reply = new PlatforReturnMsg { RetCode = "000", Msg = "成功" };
-            foreach (var child in CameraData.Folders(store).Where(f => (string)f["pid"] == folder).OrderBy(f => (int)f["orderkey"]))
+            foreach (var child in CameraData.Folders(store).Where(f => !search && (string)f["pid"] == folder).OrderBy(f => (int)f["orderkey"]))
             {
                 var bean = CameraData.Bean(store, child, cameras);
                 if (!news)
@@ -158,7 +161,7 @@ namespace PlatformServer.Handlers
                 }
                 reply.PlatformList.Add(bean);
             }
-            var here = cameras.Where(c => (string)c["pid"] == folder).ToList();
+            var here = cameras.Where(c => search || (string)c["pid"] == folder).ToList();
             int pageNo, pageSize, pages;
             var page = CameraData.Page(here, request, out pageNo, out pageSize, out pages);
             reply.PageResult = new PageResult { Total = here.Count, PageNum = pageNo, PageSize = pageSize, Pages = pages, Size = page.Count };

@@ -37,12 +37,14 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// {"userid","id"}: "Result", the cameras whose given field equals one of the comma-joined keys, in
-        /// key order; "002" with NoRight when the user can't see one of them, "002" for an unknown key.
+        /// {"userid","id"}: "Result", the cameras whose given field equals one of the comma-joined keys that
+        /// the user can see, in key order; "002" with NoRight when he can see none of them, "002" for an
+        /// unknown key.
         /// </summary>
         private static Reply ByKeys(Store store, Request request, params string[] fields)
         {
             var result = new JArray();
+            var hidden = false;
             foreach (var key in (request.Get("id") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 var camera = CameraData.Cameras(store).FirstOrDefault(c => fields.Any(f => (string)c[f] == key));
@@ -52,11 +54,12 @@ namespace PlatformServer.Handlers
                 }
                 if (!CameraData.Visible(store, CameraData.UserId(request), camera))
                 {
-                    return Reply.Envelope("002", NoRight);
+                    hidden = true;
+                    continue;
                 }
                 result.Add(CameraData.Json(store, camera));
             }
-            return Reply.Ok("Result", result);
+            return hidden && result.Count == 0 ? Reply.Envelope("002", NoRight) : Reply.Ok("Result", result);
         }
 
         /// <summary>

@@ -28,5 +28,8 @@ namespace LansaLin.Models.Entities
         public int type { get; set; }
         public int ssequence { get; set; }
         public int myCustFlag { get; set; }
+        public int dev_type_id { get; set; }
+        public int camerapolicetype { get; set; }
+        public string locationtype { get; set; }
     }
 }
