@@ -301,6 +301,7 @@ namespace LansaLin.Service
             newPatrol.UserId = updateGroup.UserId;
             newPatrol.PatrolTimes = updateGroup.Patroltimes;
             newPatrol.PatrolTimeInterval = updateGroup.Patroltimeinterval;
+            newPatrol.PatrolNo = updateGroup.Patrolno;
             newPatrol.UserId = updateGroup.UserId;
             newPatrol.SValidState = (short)1;
             // Updates go through the shared common endpoint, so the table id and the Update action

@@ -28,7 +28,14 @@ namespace PlatformServer
             var text = Body.Trim();
             if (text.StartsWith("{"))
             {
-                Json = JObject.Parse(text);
+                try
+                {
+                    Json = JObject.Parse(text);
+                }
+                catch (Newtonsoft.Json.JsonReaderException)
+                {
+                    // Not JSON, such as the unquoted {code:A7} that the platform reads as written.
+                }
             }
             RemoteIp = context.Request.RemoteEndPoint?.Address.ToString();
             SessionId = ReadCookie(context.Request.Headers["Cookie"], "JSESSIONID");
@@ -50,7 +57,7 @@ namespace PlatformServer
         public string Body { get; private set; }
 
         /// <summary>
-        /// The body as a JSON object, or null when it is not one.
+        /// The body as a JSON object, or null when it is not one (or is not valid JSON).
         /// </summary>
         public JObject Json { get; private set; }
 

@@ -78,6 +78,8 @@ namespace LansaLin.Tests
             _platform.Login();
             Assert.Equal(new[] { "性别", "车辆类型", "物品类别" }, CaseJudgeServiceContext.GetTypesByCode("1"));
             Assert.Null(CaseJudgeServiceContext.GetTypesByCode("7"));
+            Assert.Equal(new[] { "物品类别" }, CaseJudgeServiceContext.GetTypesByCode("A7"));
+            Assert.Equal(new[] { "案件类别" }, CaseJudgeServiceContext.GetTypesByCode("07"));
             var list = CaseJudgeServiceContext.GetInfoDictionaryList(new GetInfoDictionaryRequest { userid = "1", kind = "性别" });
             Assert.Equal(new[] { "男", "女" }, list.infodictionaryList.Select(d => d.detail));
         }

@@ -74,6 +74,23 @@ namespace LansaLin.Tests
         }
 
         [Fact]
+        public void GuardPositionSetFromTheDialogThenSwitchedOff()
+        {
+            var camera = new Channelinfo { Id = "gb-guard" };
+            XHPtzControlDal.XHPtzPreSet(camera, PTZSetCmd.AddPreset, 3, "看守");
+            var guard = new IVS_GUARD_POS_INFO { PresetIndex = 3, EnableGuardPosition = 1, WaitTime = 60 };
+            Assert.Equal(0, XHPtzControlDal.XHPtzSetGuardPosition(camera, 0, guard));
+            var read = new IVS_GUARD_POS_INFO();
+            XHPtzControlDal.XHPtzGetGuardPosition(camera, 0, ref read);
+            Assert.Equal((3u, (byte)1, 60u), (read.PresetIndex, read.EnableGuardPosition, read.WaitTime));
+            guard.EnableGuardPosition = 0;
+            Assert.Equal(0, XHPtzControlDal.XHPtzSetGuardPosition(camera, 2, guard));
+            XHPtzControlDal.XHPtzGetGuardPosition(camera, 0, ref read);
+            Assert.Equal(0, read.EnableGuardPosition);
+            Assert.Equal(XHNetSdkError.InvalidParam, XHPtzControlDal.XHPtzSetGuardPosition(camera, 1, guard));
+        }
+
+        [Fact]
         public void PlanStartedOnWallAndItsStatusReadBack()
         {
             XHBase.CurrentUser = _platform.Login();

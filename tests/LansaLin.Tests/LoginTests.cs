@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using LansaLin.Commons;
+using LansaLin.Dal;
 using LansaLin.Models.Enum;
 using LansaLin.Service;
 using LansaLin.Service.Commons;
@@ -62,9 +63,18 @@ namespace LansaLin.Tests
             Assert.Matches(rule, "Ls@654321");
             string Change(string oldPassword, string newPassword) => JsonConvert.SerializeObject(new { LoginName = "lisi", OldPassword = oldPassword, NewPassword = newPassword });
             Assert.Throws<System.Exception>(() => UserInfoServerContext.UserModifyPassword(Change("Ls@123456", "12345678")));
+            Assert.Equal("用户不存在", Assert.Throws<System.Exception>(() => XHUserDal.ModifyUserPassword("nobody", "Ls@123456", "Ls@654321")).Message);
             UserInfoServerContext.UserModifyPassword(Change("Ls@123456", "Ls@654321"));
             Assert.Equal("3", _platform.Login("lisi", "Ls@654321").Id);
             UserInfoServerContext.UserModifyPassword(Change("Ls@654321", "Ls@123456"));
+        }
+
+        [Fact]
+        public void LastLoginIsTheOneBeforeThisLogin()
+        {
+            _platform.Server.Store.Area("org")["online"]["1"] = new JObject { ["LastLoginIp"] = "10.0.0.9", ["LastLoginTime"] = "2026-01-02 09:00:00", ["LastOnlineSeconds"] = 60 };
+            var last = XHOnlineUserServiceContext.GetXhOnlineUser(_platform.Login().Id);
+            Assert.Equal(("10.0.0.9", "2026-01-02 09:00:00", 60.0), (last.LastLoginIp, last.LastLoginTime, last.LastOnlineSeconds));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Linq;
 using LansaLin.Entities.Entities;
+using LansaLin.Global;
 using LansaLin.Service.ServerContext;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -41,9 +42,18 @@ namespace LansaLin.Tests
         {
             _platform.Login();
             Assert.False(MessageService.DeleteMessage("1", "m6"));
-            Assert.True(MessageService.DeleteMessage("1", "m5"));
-            Assert.Null(Stored("m5"));
+            Assert.True(MessageService.DeleteMessage("1", "m3"));
+            Assert.Null(Stored("m3"));
             Assert.NotNull(Stored("m6"));
+        }
+
+        [Fact]
+        public void PasswordReminderTypeIsNoAnnouncement()
+        {
+            _platform.Login();
+            var reminder = ((int)MessageType.修改密码提醒).ToString();
+            Assert.DoesNotContain(MessageService.GetMessageList("1", new MessageQueryParm { MessageType = "1" }, 1, 10).list, m => m.MessageType == reminder);
+            Assert.Equal("请修改密码", MessageService.GetMessageList("1", new MessageQueryParm { MessageType = reminder }, 1, 10).list.Single().Content);
         }
 
         [Fact]

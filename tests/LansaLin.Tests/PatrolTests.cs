@@ -41,7 +41,9 @@ namespace LansaLin.Tests
             // The group as read back goes out again with its user, which the server checks.
             group.Patrolname = "巡检B";
             PatrolServerContext.UpdatePatrolGroup(group);
-            Assert.Equal("巡检B", PatrolServerContext.GetPatrolGroupList(new Patrolgroup { UserId = "1", Id = group.Id }).Single().Patrolname);
+            var renamed = PatrolServerContext.GetPatrolGroupList(new Patrolgroup { UserId = "1", Id = group.Id }).Single();
+            Assert.Equal(("巡检B", group.Patrolno), (renamed.Patrolname, renamed.Patrolno));
+            Assert.NotEqual(0, group.Patrolno);
 
             PatrolServerContext.DeletePatrolGroup(group);
             Assert.Empty(PatrolServerContext.GetPatrolGroupList(new Patrolgroup { UserId = "1", Id = group.Id }));

@@ -7,8 +7,9 @@ namespace LansaLin.Global
     public enum MessageType
     {
         /// <summary>
-        /// A reminder to change the password: the balloon opens the password dialog.
+        /// A reminder to change the password: the balloon opens the password dialog. 1 to 3 are
+        /// 公告, 提醒 and 私信, which open the message detail.
         /// </summary>
-        修改密码提醒 = 1
+        修改密码提醒 = 4
     }
 }

@@ -101,11 +101,12 @@ namespace LansaLin.Dal
         }
 
         /// <summary>
-        /// Sets the camera's guard position (operation 2) to the preset, on or off.
+        /// Sets the camera's guard position to the preset, on or off: operation 0 from the guard
+        /// position dialog, 2 from the enable and disable toggles.
         /// </summary>
         public static int XHPtzSetGuardPosition(Channelinfo camera, uint operation, IVS_GUARD_POS_INFO info)
         {
-            return operation == 2
+            return operation == 0 || operation == 2
                 ? XHNetSdk.SetGuard(camera?.Id, (int)info.PresetIndex, info.EnableGuardPosition != 0, (int)info.WaitTime)
                 : XHNetSdkError.InvalidParam;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the 3A server's login endpoints (password, reconnect, logout, password change and rule,
 // QR-code, PKI and SMS login) that UserInfoServerContext, PKIVerificationServerContext and
-// SmsVerificationServerContext call. Data: area "auth" (users, passwordRule).
+// SmsVerificationServerContext call. Data: area "auth" (users, passwordRule); logins
+// are recorded in area "org" (online: the latest login of each user, lastLogin: the one before it).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -38,12 +39,18 @@ namespace PlatformServer.Handlers
 
         /// <summary>
         /// Opens a session and answers the user block ("data") with the session id inside and beside it.
+        /// The login it replaces in "online" moves to "lastLogin", which getMessInfo shows.
         /// </summary>
         public static Reply LoginReply(Store store, Request request, JObject user)
         {
             var userId = (string)user["Id"];
             var sessionId = store.OpenSession(userId);
             var online = store.Area("org")["online"] as JObject ?? (JObject)(store.Area("org")["online"] = new JObject());
+            var lastLogin = store.Area("org")["lastLogin"] as JObject ?? (JObject)(store.Area("org")["lastLogin"] = new JObject());
+            if (online[userId] != null)
+            {
+                lastLogin[userId] = online[userId];
+            }
             online[userId] = new JObject
             {
                 ["LastLoginIp"] = request.RemoteIp,
@@ -111,7 +118,7 @@ namespace PlatformServer.Handlers
         /// <summary>
         /// Sets LastOnlineSeconds to the seconds since LastLoginTime (as LoginReply writes it).
         /// </summary>
-        public static void CountOnline(JObject online)
+        private static void CountOnline(JObject online)
         {
             DateTime since;
             if (DateTime.TryParseExact((string)online["LastLoginTime"], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out since))
@@ -121,11 +128,17 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// {"LoginName","OldPassword","NewPassword"}: the old password must match and the new one follow passwordRule.
+        /// {"LoginName","OldPassword","NewPassword"} (the session's user without a LoginName): the old password
+        /// must match and the new one follow passwordRule; "002" for an unknown login name.
         /// </summary>
         private static Reply ChangePassword(Store store, Request request)
         {
-            var user = User(store, request.Get("LoginName")) ?? store.Find("auth", "users", "Id", request.UserId);
+            var loginName = request.Get("LoginName");
+            var user = loginName == null ? store.Find("auth", "users", "Id", request.UserId) : User(store, loginName);
+            if (user == null)
+            {
+                return Reply.Envelope("002", "用户不存在");
+            }
             if ((string)user["Password"] != request.Get("OldPassword"))
             {
                 return Reply.Envelope("003", "原密码错误");

@@ -6,6 +6,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 
 namespace PlatformServer.Handlers
@@ -276,12 +277,12 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// {code:..} (sent unquoted): "kind", the dictionary kinds that have an entry with that code; "002" when
-        /// none has.
+        /// {code:..} (sent unquoted, read as written: A7 and 07 stay text): "kind", the dictionary kinds that
+        /// have an entry with that code; "002" when none has.
         /// </summary>
         private static Reply KindsOfCode(Store store, Request request)
         {
-            var code = request.Get("code");
+            var code = Regex.Match(request.Body, @"code\s*:\s*([^}]*)\}").Groups[1].Value.Trim();
             var kinds = Entries(store).Where(e => (string)e["code"] == code).Select(e => (string)e["kind"]).Distinct().ToList();
             return kinds.Count == 0 ? Reply.Envelope("002", "编码不存在") : Reply.Ok("kind", new JArray(kinds));
         }

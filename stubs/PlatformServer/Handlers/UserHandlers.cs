@@ -1,6 +1,6 @@
 // Stand-in for the 3A server's user and organisation endpoints that UserInfoServerContext (find users,
 // user and org), XHOnlineUserServiceContext and AAAService.GetAllOrgsByUserId call.
-// Data: area "org" (orgs, online), users from area "auth".
+// Data: area "org" (orgs, online, lastLogin), users from area "auth".
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -127,7 +127,8 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// {"UserId"}: "XhOnlineUser" with the last login (address, time, seconds online) and the open sessions.
+        /// {"UserId"}: "XhOnlineUser" with the login before the current one (address, time, seconds online) and
+        /// the open sessions.
         /// </summary>
         private static Reply OnlineUser(Store store, Request request)
         {
@@ -137,16 +138,11 @@ namespace PlatformServer.Handlers
                 return Reply.Envelope("002", "用户不存在");
             }
             var userId = (string)user["Id"];
-            var online = (JObject)(store.Area("org")["online"]?[userId]?.DeepClone() ?? new JObject());
-            int sessions = store.SessionCount(userId);
-            if (sessions > 0)
-            {
-                AuthHandlers.CountOnline(online);
-            }
-            online["UserId"] = userId;
-            online["LoginName"] = user["LoginName"];
-            online["OnlineCount"] = sessions;
-            return Reply.Ok("XhOnlineUser", online);
+            var last = (JObject)(store.Area("org")["lastLogin"]?[userId]?.DeepClone() ?? new JObject());
+            last["UserId"] = userId;
+            last["LoginName"] = user["LoginName"];
+            last["OnlineCount"] = store.SessionCount(userId);
+            return Reply.Ok("XhOnlineUser", last);
         }
 
         /// <summary>
