@@ -1,5 +1,5 @@
 // Stand-in for the state of one video wall as the camera and decoder SDK (the native XHNetSDK)
-// keeps it on the decoders: its lock, the plan it runs and the cameras put on it by hand.
+// keeps it on the decoders: its lock, the plan it runs and the cameras its decoders play.
 using System.Collections.Generic;
 
 namespace XHNetSDK
@@ -20,7 +20,7 @@ namespace XHNetSDK
         public string PlanId { get; set; }
 
         /// <summary>
-        /// The cameras put on decoder input channels of the running plan.
+        /// The cameras on decoder input channels for the running plan: its own and those put there alone.
         /// </summary>
         public List<SdkWallChannel> Channels { get; } = new List<SdkWallChannel>();
     }

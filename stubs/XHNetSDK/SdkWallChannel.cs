@@ -3,7 +3,7 @@
 namespace XHNetSDK
 {
     /// <summary>
-    /// A camera put on a decoder input channel of a wall, for the plan the wall runs.
+    /// A camera on a decoder input channel of a wall, for the plan the wall runs.
     /// </summary>
     public class SdkWallChannel
     {
@@ -13,8 +13,18 @@ namespace XHNetSDK
         public string DecoderInChannel { get; set; }
 
         /// <summary>
+        /// The decoder the input channel is on.
+        /// </summary>
+        public string DecoderId { get; set; }
+
+        /// <summary>
         /// The camera.
         /// </summary>
         public string CameraId { get; set; }
+
+        /// <summary>
+        /// True for a camera put there alone by hand, false for one the plan plays.
+        /// </summary>
+        public bool Single { get; set; }
     }
 }

@@ -321,9 +321,10 @@ namespace XHNetSDK
         }
 
         /// <summary>
-        /// Runs the plan on the wall in place of the one running (whose cameras leave the wall).
+        /// Runs the plan on the wall in place of the one running (whose cameras leave the wall): the
+        /// decoders play the plan's cameras on their input channels.
         /// </summary>
-        public static int StartPlan(string wallId, string planId, string client)
+        public static int StartPlan(string wallId, string planId, string client, IEnumerable<SdkWallChannel> cameras)
         {
             return OnWall(wallId, client, wall =>
             {
@@ -333,6 +334,7 @@ namespace XHNetSDK
                 }
                 wall.PlanId = planId;
                 wall.Channels.Clear();
+                wall.Channels.AddRange(cameras);
                 return XHNetSdkError.Ok;
             });
         }
@@ -355,7 +357,7 @@ namespace XHNetSDK
         }
 
         /// <summary>
-        /// Puts a camera on a decoder input channel of the running plan, in place of the one there.
+        /// Puts a camera alone on a decoder input channel of the running plan, in place of the one there.
         /// </summary>
         public static int StartChannel(string wallId, string planId, string decoderInChannel, string cameraId, string client)
         {
@@ -369,8 +371,9 @@ namespace XHNetSDK
                 {
                     return XHNetSdkError.PlanNotRunning;
                 }
+                var decoderId = wall.Channels.FirstOrDefault(c => c.DecoderInChannel == decoderInChannel)?.DecoderId;
                 wall.Channels.RemoveAll(c => c.DecoderInChannel == decoderInChannel);
-                wall.Channels.Add(new SdkWallChannel { DecoderInChannel = decoderInChannel, CameraId = cameraId });
+                wall.Channels.Add(new SdkWallChannel { DecoderInChannel = decoderInChannel, DecoderId = decoderId, CameraId = cameraId, Single = true });
                 return XHNetSdkError.Ok;
             });
         }
@@ -388,7 +391,7 @@ namespace XHNetSDK
         }
 
         /// <summary>
-        /// The plan the wall runs (null when none) and the cameras put on it.
+        /// The plan the wall runs (null when none) and the cameras on its decoders' input channels.
         /// </summary>
         public static int GetWallStatus(string wallId, out string planId, out List<SdkWallChannel> channels)
         {
@@ -397,7 +400,7 @@ namespace XHNetSDK
             int code = OnWall(wallId, null, wall =>
             {
                 plan = wall.PlanId;
-                found = wall.Channels.Select(c => new SdkWallChannel { DecoderInChannel = c.DecoderInChannel, CameraId = c.CameraId }).ToList();
+                found = wall.Channels.Select(c => new SdkWallChannel { DecoderInChannel = c.DecoderInChannel, DecoderId = c.DecoderId, CameraId = c.CameraId, Single = c.Single }).ToList();
                 return XHNetSdkError.Ok;
             }, false);
             planId = plan;

@@ -39,7 +39,7 @@ namespace LansaLin.Tests
             Assert.Equal(new[] { "VF-1" }, Values(ChannelServerContext.GetXhAlarmVideo("{\"alertId\":\"AL-1\"}"), "videoList", "fileId"));
             var counts = JObject.Parse(ChannelServerContext.GetAlarmIpCount("{}"))["list"];
             Assert.Equal(2, (int)counts[0]["count"]);
-            Assert.Equal(new[] { "市局视频平台", "社会资源平台" }, Values(ChannelServerContext.GetAllPlatlist("{}"), "platList", "name"));
+            Assert.Equal(new[] { "市局视频平台", "社会资源平台", "电视墙虚拟镜头" }, Values(ChannelServerContext.GetAllPlatlist("{}"), "platList", "name"));
         }
     }
 }

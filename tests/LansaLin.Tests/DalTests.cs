@@ -72,6 +72,7 @@ namespace LansaLin.Tests
         {
             LogIn();
             Assert.True(FunctionalAuthorityDal.CheckFunctionOperate(ModulePluginType.RealTimeView, "PtzControl"));
+            Assert.True(FunctionalAuthorityDal.CheckFunctionOperate(XHBase.CurrentUser.GetUserModule(1)?.ModuleId, FunctionalAuthorityCode.REALPLAY_PATROL_ADD));
             Assert.True(FunctionalAuthorityDal.CheckFunctionOperate(XHBase.CurrentUser.GetUserModule(3)?.ModuleId));
             Assert.True(FunctionalAuthorityDal.CheckHistoryAuthority("plat-1", ""));
             LogIn("zhangsan", "Zs@123456");

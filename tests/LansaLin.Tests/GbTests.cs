@@ -83,11 +83,11 @@ namespace LansaLin.Tests
             try
             {
                 LansaLinGBServerContext.StartMatrixPlanEx(wall.Id, plan.Id);
-                LansaLinGBServerContext.StartMatrixChannel("1", "cam-001", wall.Id, plan.Id);
+                LansaLinGBServerContext.StartMatrixChannel("d1-in2", "cam-003", wall.Id, plan.Id);
                 var status = LansaLinGBServerContext.GetScreenStatusInfo(wall.Id);
                 Assert.Equal((wall.Id, plan.Id, 1), (status.ScreenId, status.PlanId, status.IsExecute));
-                var single = status.PlanExeList.Single();
-                Assert.Equal(("1", "cam-001", "1"), (single.Channel, single.CameraId, single.Single));
+                var playing = status.PlanExeList.Select(c => $"{c.Channel} {c.DecoderId} {c.CameraId} {c.Single}");
+                Assert.Equal(new[] { "d1-in1 d1 cam-001 0", "d1-in2 d1 cam-003 1" }, playing);
 
                 XHBase.CurrentUser = _platform.Login("zhangsan", "Zs@123456");
                 Assert.False(LansaLinGBServerContext.GetScreenCtrlAbility(wall.Id));

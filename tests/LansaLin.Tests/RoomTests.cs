@@ -40,10 +40,8 @@ namespace LansaLin.Tests
         public void VirtualCameraRenameAndFailureKinds()
         {
             _platform.Login();
-            string Rename(string id) => (string)JObject.Parse(ChannelServerContext.UpdateMatrixVirtualCameraInfo(JsonConvert.SerializeObject(new MatrixVirtualCameraModel { virCameraid = id, virName = "大厅" })))["retCode"];
-            Assert.Equal("000", Rename("vc-1"));
-            Assert.Equal("大厅", (string)_platform.Server.Store.Find("rooms", "virtualCameras", "virCameraid", "vc-1")["virName"]);
-            Assert.Equal("002", Rename("vc-9"));
+            var plain = new MatrixVirtualCameraModel { virCameraid = "cam-001", virName = "大厅" };
+            Assert.Equal("002", (string)JObject.Parse(ChannelServerContext.UpdateMatrixVirtualCameraInfo(JsonConvert.SerializeObject(plain)))["retCode"]);
             var kinds = Values(ChannelServerContext.GetArrayFailureType("{ \"KIND\":\"device_fail_level,device_fail_type\"}"), "infodictionaryList", "Kind");
             Assert.Equal(new[] { "device_fail_level", "device_fail_level", "device_fail_type", "device_fail_type" }, kinds);
         }

@@ -92,7 +92,7 @@ namespace LansaLin.Tests
 
             Call<PririBexJsonBaseModel>(ScreenPlanServerContext.AddPlanCameras, new { UserId = "1", PlanId = "p2", CameraIds = new[] { "cam-001", "cam-003" } });
             Call<PririBexJsonBaseModel>(ScreenPlanServerContext.DeletePlanCameras, new { UserId = "1", PlanId = "p2", CameraIds = new[] { "cam-001" } });
-            Assert.Equal("广场", Call<PririBexPreplanJsonModel>(ScreenPlanServerContext.GetPlanCameras, new { UserId = "1", PlanId = "p2" }).data.Single().cameraName);
+            Assert.Equal("实验小学操场", Call<PririBexPreplanJsonModel>(ScreenPlanServerContext.GetPlanCameras, new { UserId = "1", PlanId = "p2" }).data.Single().cameraName);
 
             Func<Dictionary<string, object>> wall = () => Result(ScreenPlanServerContext.GetUserDecodeInfo, new { UserId = "1" }).Single(s => (string)s["Deviceid"] == "w1");
             Call<PririBexJsonBaseModel>(ScreenPlanServerContext.StartPlanToScreen, new { UserId = "1", Deviceid = "w1", PlanId = "p2" });

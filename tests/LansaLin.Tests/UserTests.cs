@@ -40,7 +40,7 @@ namespace LansaLin.Tests
         {
             _platform.Login();
             Assert.Equal("LiveView", CompetenceServerContext.GetClientModuleDirect("2").Single().ModuleCode);
-            Assert.Equal(new[] { "PtzControl", "Snapshot" }, CompetenceServerContext.GetOperateByUid("1", "1").Select(o => o.OperateCode));
+            Assert.Equal(new[] { "Snapshot" }, CompetenceServerContext.GetOperateByUid("2", "1").Select(o => o.OperateCode));
             Assert.Equal(1, UserPtzStatusServiceContext.AsyncGetUserPtzStatus("1", "cam-001"));
             Assert.Equal(0, UserPtzStatusServiceContext.GetUserPtzStatus("2", "cam-001"));
             Assert.Equal(new[] { "cam-003" }, CommonServerContext.GetPlatforlaberHistory("2").ListHistory);

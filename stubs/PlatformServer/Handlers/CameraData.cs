@@ -115,8 +115,8 @@ namespace PlatformServer.Handlers
 
         /// <summary>
         /// The cameras the request's user may see that pass its filters: "keyword" (in name, alias, code or
-        /// GB code), "constCategoryId", "cameraQuality", "cameraType" (0 or absent: any) and "labelIds"
-        /// (comma-joined: any of them).
+        /// GB code), "constCategoryId", "cameraQuality", "cameraType", "MdevType" (0 or absent: any) and
+        /// "labelIds" (comma-joined: any of them).
         /// </summary>
         public static IEnumerable<JObject> Filtered(Store store, Request request)
         {
@@ -128,6 +128,7 @@ namespace PlatformServer.Handlers
                 && Matches(request, "constCategoryId", c["constcategoryid"])
                 && Matches(request, "cameraQuality", c["cameraquality"])
                 && Matches(request, "cameraType", c["cameraType"])
+                && Matches(request, "MdevType", c["mdev_type"])
                 && (labels.Length == 0 || c["labels"].Any(l => labels.Contains((string)l))));
         }
 

@@ -1,8 +1,8 @@
 // Stand-in for the 3A server's war-room (作战室) endpoints that ChannelServerContext calls (a user's rooms, a
 // room, its members, the cameras a member shares there), the rename of a wall's virtual camera and the
 // failure kinds of the equipment-failure dictionary. Data: area "rooms" (rooms: {roomId, name, creator,
-// userIds, shares: [{userId, cameraIds}]}; virtualCameras: {virCameraid, virName}; failureTypes:
-// {Kind, Code, dicname}), users from area "auth", cameras from area "camera".
+// userIds, shares: [{userId, cameraIds}]}; failureTypes: {Kind, Code, dicname}), users from area "auth",
+// cameras from area "camera" (virtual cameras are those of mdev_type 98).
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -55,7 +55,8 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// {"virCameraid","virName"} (MatrixVirtualCameraModel): renames the virtual camera.
+        /// {"virCameraid","virName"} (MatrixVirtualCameraModel): renames the virtual camera (a camera of
+        /// mdev_type 98).
         /// </summary>
         private static Reply RenameVirtual(Store store, Request request)
         {
@@ -64,12 +65,12 @@ namespace PlatformServer.Handlers
             {
                 return Reply.Envelope("001", "名称不能为空");
             }
-            var camera = Rows.Find(store, "rooms", "virtualCameras", "virCameraid", request.Get("virCameraid"));
-            if (camera == null)
+            var camera = CameraData.Camera(store, request.Get("virCameraid"));
+            if (camera == null || (string)camera["mdev_type"] != "98")
             {
                 return Reply.Envelope("002", "虚拟镜头不存在");
             }
-            camera["virName"] = name;
+            camera["cameraName"] = name;
             return Reply.Ok();
         }
 

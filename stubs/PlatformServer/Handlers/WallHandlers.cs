@@ -1,9 +1,10 @@
 // Stand-in for the 3A server's video-wall endpoints (screen/..., decoder/..., preplan/..., screencamera/...)
-// that ScreenPlanServerContext calls. Data: area "wall": screens (with the UserIds that see them), decoders
-// and decoderChannels (Deviceid = the screen, resp. the decoder), cameras, plans (pre-plans of a screen,
+// that ScreenPlanServerContext calls. Data: area "wall": screens (with the UserIds that see them and isEdit),
+// decoders and decoderChannels (Deviceid = the screen, resp. the decoder), plans (pre-plans of a screen,
 // Deviceid; seen by their UserId, or by all when IsShare is 1), splitScreens (planid), planCameras
-// (Id, PlanId, CameraId) and running (the plan started on each screen).
+// (Id, PlanId, CameraId of the camera store, area "camera") and running (the plan started on each screen).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -81,11 +82,6 @@ namespace PlatformServer.Handlers
             return plan != null && Screen(store, userId, Rows.Field(plan, "Deviceid")) != null && (mine || !own && Rows.Field(plan, "IsShare") == "1") ? plan : null;
         }
 
-        private static JObject Camera(Store store, string cameraId)
-        {
-            return Rows.Find(store, "wall", "cameras", "id", cameraId);
-        }
-
         /// <summary>
         /// A split as stored: its plan in "planid", its cameras as the ids in "channelId".
         /// </summary>
@@ -126,7 +122,9 @@ namespace PlatformServer.Handlers
         }
 
         /// <summary>
-        /// {"UserId"}: "ScreenList" the screens the user sees.
+        /// {"UserId"}: "ScreenList" the screens the user sees, each with its decoders as getDecoderList gives
+        /// them ("decoderInfo") and their output channels ("Info": DecoderAisleId, DecoderId, DecoderName and
+        /// DecoderOutType, the channel's name).
         /// </summary>
         private static Reply Screens(Store store, Request request, string userId)
         {
@@ -134,6 +132,11 @@ namespace PlatformServer.Handlers
             {
                 var screen = (JObject)s.DeepClone();
                 screen.Remove("UserIds");
+                var decoders = DecodersOf(store, Rows.Field(s, "Id")).ToList();
+                screen["decoderInfo"] = new JArray(decoders);
+                screen["Info"] = new JArray(decoders.SelectMany(d => Rows.All(store, "wall", "decoderChannels")
+                    .Where(c => Rows.Field(c, "Deviceid") == Rows.Field(d, "Id") && Rows.Field(c, "Type") == "out")
+                    .Select(c => new JObject { ["DecoderAisleId"] = c["Id"], ["DecoderId"] = d["Id"], ["DecoderName"] = d["Name"], ["DecoderOutType"] = c["Name"] })));
                 return screen;
             });
             return Reply.Ok("ScreenList", new JArray(screens));
@@ -225,15 +228,22 @@ namespace PlatformServer.Handlers
             {
                 return NotFound("电视墙");
             }
-            var decoders = Rows.All(store, "wall", "decoders").Where(d => Screen(store, userId, Rows.Field(d, "Deviceid")) != null
-                && (screenId == null || Rows.Field(d, "Deviceid") == screenId)).Select(d =>
+            var screens = Rows.All(store, "wall", "screens").Where(s => Sees(s, userId) && (screenId == null || Rows.Field(s, "Id") == screenId));
+            return Reply.Ok("Result", new JArray(screens.SelectMany(s => DecodersOf(store, Rows.Field(s, "Id")))));
+        }
+
+        /// <summary>
+        /// The decoders of a screen, each with its input channels in "InputChannels".
+        /// </summary>
+        private static IEnumerable<JObject> DecodersOf(Store store, string screenId)
+        {
+            return Rows.All(store, "wall", "decoders").Where(d => Rows.Field(d, "Deviceid") == screenId).Select(d =>
             {
                 var decoder = (JObject)d.DeepClone();
                 decoder["InputChannels"] = new JArray(Rows.All(store, "wall", "decoderChannels")
                     .Where(c => Rows.Field(c, "Deviceid") == Rows.Field(d, "Id") && Rows.Field(c, "Type") == "in"));
                 return decoder;
             });
-            return Reply.Ok("Result", new JArray(decoders));
         }
 
         /// <summary>
@@ -354,7 +364,7 @@ namespace PlatformServer.Handlers
         private static Reply AddScreenCamera(Store store, Request request, string userId)
         {
             var plan = Plan(store, userId, request.Get("PlanId"), true);
-            if (plan == null || Camera(store, request.Get("CameraId")) == null)
+            if (plan == null || CameraData.Camera(store, request.Get("CameraId")) == null)
             {
                 return NotFound("预案或镜头");
             }
@@ -369,7 +379,7 @@ namespace PlatformServer.Handlers
         private static Reply UpdateScreenCamera(Store store, Request request, string userId)
         {
             var link = Rows.Find(store, "wall", "planCameras", "Id", request.Get("Id"));
-            if (link == null || Plan(store, userId, Rows.Field(link, "PlanId"), true) == null || Camera(store, request.Get("CameraId")) == null)
+            if (link == null || Plan(store, userId, Rows.Field(link, "PlanId"), true) == null || CameraData.Camera(store, request.Get("CameraId")) == null)
             {
                 return NotFound("预案镜头");
             }
@@ -402,7 +412,7 @@ namespace PlatformServer.Handlers
                 return NotFound("预案");
             }
             var cameras = Rows.All(store, "wall", "planCameras").Where(r => Rows.Field(r, "PlanId") == Rows.Field(plan, "Id"))
-                .Select(r => Camera(store, Rows.Field(r, "CameraId"))).Where(c => c != null);
+                .Select(r => CameraData.Camera(store, Rows.Field(r, "CameraId"))).Where(c => c != null).Select(c => CameraData.Json(store, c));
             return Reply.Ok("data", new JArray(cameras));
         }
 
@@ -413,7 +423,7 @@ namespace PlatformServer.Handlers
         {
             var plan = Plan(store, userId, request.Get("PlanId"), true);
             var cameraIds = Rows.Array(request, "CameraIds");
-            if (plan == null || cameraIds.Any(c => Camera(store, (string)c) == null))
+            if (plan == null || cameraIds.Any(c => CameraData.Camera(store, (string)c) == null))
             {
                 return NotFound("预案或镜头");
             }

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LansaLin.Dal;
 using LansaLin.Dal.Commons;
 using LansaLin.Entities.Entities;
 using LansaLin.Entities.Matrix;
 using LansaLin.GB.Commons;
 using LansaLin.Models.Commons;
+using LansaLin.Models.Entities;
 using XHNetSDK;
 
 namespace LansaLin.GB.ServerContext
@@ -43,11 +45,14 @@ namespace LansaLin.GB.ServerContext
         }
 
         /// <summary>
-        /// Runs the plan on the wall.
+        /// Runs the plan on the wall: the decoders play the first camera of each of its splits (as the
+        /// 3A server holds them) on the split's input channel.
         /// </summary>
         public static void StartMatrixPlanEx(string wallId, string planId)
         {
-            Check(XHNetSdk.StartPlan(wallId, planId, Client));
+            var cameras = XHScreenPlanDal.GetSplitScreenList(new XHPlanManage { Id = planId }).Where(s => s.Channels?.Count > 0)
+                .Select(s => new SdkWallChannel { DecoderInChannel = s.decoderinChanid, DecoderId = s.decoderid, CameraId = s.Channels[0].Id });
+            Check(XHNetSdk.StartPlan(wallId, planId, Client, cameras.ToList()));
         }
 
         /// <summary>
@@ -75,7 +80,8 @@ namespace LansaLin.GB.ServerContext
         }
 
         /// <summary>
-        /// The plan the wall runs (IsExecute 1) and the cameras put alone on it (Single "1").
+        /// The plan the wall runs (IsExecute 1) and the cameras on its decoders' input channels: the
+        /// plan's, and those put there alone (Single "1").
         /// </summary>
         public static PlanStatusInfo GetScreenStatusInfo(string wallId)
         {
@@ -87,7 +93,7 @@ namespace LansaLin.GB.ServerContext
                 ScreenId = wallId,
                 PlanId = planId ?? "",
                 IsExecute = planId == null ? 0 : 1,
-                PlanExeList = channels.Select(c => new PlanScreenInfo { Channel = c.DecoderInChannel, CameraId = c.CameraId, Single = "1" }).ToList()
+                PlanExeList = channels.Select(c => new PlanScreenInfo { Channel = c.DecoderInChannel, DecoderId = c.DecoderId, CameraId = c.CameraId, Single = c.Single ? "1" : "0" }).ToList()
             };
         }
 
