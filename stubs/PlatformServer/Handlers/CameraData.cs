@@ -116,18 +116,20 @@ namespace PlatformServer.Handlers
         /// <summary>
         /// The cameras the request's user may see that pass its filters: "keyword" (in name, alias, code or
         /// GB code), "constCategoryId", "cameraQuality", "cameraType" (0 or absent: any; each digit one
-        /// value, e.g. 23: 2 or 3) and "labelIds" (comma-joined: any of them).
+        /// value, e.g. 23: 2 or 3), "MdevType" (the device type; 0 or absent: any) and "labelIds" (comma-joined: any of them).
         /// </summary>
         public static IEnumerable<JObject> Filtered(Store store, Request request)
         {
             var userId = UserId(request);
             var keyword = request.Get("keyword");
+            var type = request.Get("MdevType");
             var labels = (request.Get("labelIds") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             return Cameras(store).Where(c => Visible(store, userId, c)
                 && (string.IsNullOrEmpty(keyword) || new[] { "cameraName", "aliasname", "cameraCode", "GB_CODE" }.Any(k => ((string)c[k] ?? "").Contains(keyword)))
                 && Matches(request, "constCategoryId", c["constcategoryid"])
                 && Matches(request, "cameraQuality", c["cameraquality"])
                 && Matches(request, "cameraType", c["cameraType"])
+                && (string.IsNullOrEmpty(type) || type == "0" || type == (string)c["mdev_type"])
                 && (labels.Length == 0 || c["labels"].Any(l => labels.Contains((string)l))));
         }
 
