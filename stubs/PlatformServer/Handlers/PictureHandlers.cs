@@ -36,14 +36,14 @@ namespace PlatformServer.Handlers
 
         private static Reply Serve(Store store, string url)
         {
-            var picture = FaceMatch.Decode(Find(store, url));
+            var picture = Find(store, url);
             if (picture == null)
             {
                 var missing = Reply.Envelope("404", "图片不存在: " + url);
                 missing.Status = 404;
                 return missing;
             }
-            return new Reply { ContentType = "image/jpeg", Body = picture };
+            return new Reply { ContentType = "image/jpeg", Body = Convert.FromBase64String(picture) };
         }
     }
 }

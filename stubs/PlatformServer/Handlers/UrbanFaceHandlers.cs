@@ -109,8 +109,7 @@ namespace PlatformServer.Handlers
             {
                 return Code("002", "图片为空或不是Base64");
             }
-            var guid = Guid.NewGuid().ToString("N");
-            Table(store, "uploads")[guid] = picture;
+            var guid = Keep(store, picture);
             if (page == null)
             {
                 return Code("000", "成功", "guid", guid);
@@ -129,9 +128,17 @@ namespace PlatformServer.Handlers
             {
                 return new JObject { ["code"] = "602", ["message"] = "图片为空或不是Base64" };
             }
+            return new JObject { ["code"] = "200", ["message"] = "成功", ["staticId"] = Keep(store, picture) };
+        }
+
+        /// <summary>
+        /// Keeps a picture as an upload under a new guid, which 1:N reads; returns the guid.
+        /// </summary>
+        private static string Keep(Store store, string picture)
+        {
             var id = Guid.NewGuid().ToString("N");
             Table(store, "uploads")[id] = picture;
-            return new JObject { ["code"] = "200", ["message"] = "成功", ["staticId"] = id };
+            return id;
         }
 
         /// <summary>

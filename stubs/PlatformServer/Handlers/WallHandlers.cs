@@ -134,8 +134,7 @@ namespace PlatformServer.Handlers
                 screen.Remove("UserIds");
                 var decoders = DecodersOf(store, Rows.Field(s, "Id")).ToList();
                 screen["decoderInfo"] = new JArray(decoders);
-                screen["Info"] = new JArray(decoders.SelectMany(d => Rows.All(store, "wall", "decoderChannels")
-                    .Where(c => Rows.Field(c, "Deviceid") == Rows.Field(d, "Id") && Rows.Field(c, "Type") == "out")
+                screen["Info"] = new JArray(decoders.SelectMany(d => ChannelsOf(store, d, "out")
                     .Select(c => new JObject { ["DecoderAisleId"] = c["Id"], ["DecoderId"] = d["Id"], ["DecoderName"] = d["Name"], ["DecoderOutType"] = c["Name"] })));
                 return screen;
             });
@@ -240,10 +239,17 @@ namespace PlatformServer.Handlers
             return Rows.All(store, "wall", "decoders").Where(d => Rows.Field(d, "Deviceid") == screenId).Select(d =>
             {
                 var decoder = (JObject)d.DeepClone();
-                decoder["InputChannels"] = new JArray(Rows.All(store, "wall", "decoderChannels")
-                    .Where(c => Rows.Field(c, "Deviceid") == Rows.Field(d, "Id") && Rows.Field(c, "Type") == "in"));
+                decoder["InputChannels"] = new JArray(ChannelsOf(store, d, "in"));
                 return decoder;
             });
+        }
+
+        /// <summary>
+        /// The channels of a decoder of one type ("in" or "out").
+        /// </summary>
+        private static IEnumerable<JObject> ChannelsOf(Store store, JObject decoder, string type)
+        {
+            return Rows.All(store, "wall", "decoderChannels").Where(c => Rows.Field(c, "Deviceid") == Rows.Field(decoder, "Id") && Rows.Field(c, "Type") == type);
         }
 
         /// <summary>
