@@ -39,6 +39,7 @@ namespace PlatformServer
             }
             RemoteIp = context.Request.RemoteEndPoint?.Address.ToString();
             SessionId = ReadCookie(context.Request.Headers["Cookie"], "JSESSIONID");
+            Authorization = context.Request.Headers["Authorization"];
         }
 
         /// <summary>
@@ -70,6 +71,11 @@ namespace PlatformServer
         /// The JSESSIONID cookie, or null.
         /// </summary>
         public string SessionId { get; private set; }
+
+        /// <summary>
+        /// The Authorization header ("bearer token"), or null.
+        /// </summary>
+        public string Authorization { get; private set; }
 
         /// <summary>
         /// The user of the session, or null without a known session.

@@ -229,7 +229,7 @@ namespace XHNetSDK
 
         /// <summary>
         /// Replaces the camera's cruise plan: seven days for a week plan, one for a day plan, each
-        /// slice inside its day and on an existing track. A plan with any slice is switched on.
+        /// slice inside its day and on an existing track; the plan keeps the on/off state it is given.
         /// </summary>
         public static int SetCruisePlan(string cameraId, SdkCruisePlan plan)
         {
@@ -245,7 +245,6 @@ namespace XHNetSDK
                     return XHNetSdkError.TrackNotFound;
                 }
                 camera.Plan = plan.Copy();
-                camera.Plan.Enabled = plan.Days.Any(d => d.Count > 0);
                 return XHNetSdkError.Ok;
             });
         }

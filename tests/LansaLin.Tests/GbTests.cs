@@ -5,6 +5,7 @@ using System.Text;
 using LansaLin.Dal;
 using LansaLin.Dal.Commons;
 using LansaLin.Entities;
+using LansaLin.Entities.Entities;
 using LansaLin.GB.Commons;
 using LansaLin.GB.ServerContext;
 using Newtonsoft.Json.Linq;
@@ -70,6 +71,24 @@ namespace LansaLin.Tests
             finally
             {
                 Marshal.FreeHGlobal(buffer);
+            }
+        }
+
+        [Fact]
+        public void CruisePlanKeepsItsOnOffSwitch()
+        {
+            var camera = new Channelinfo { Id = "gb-plan" };
+            XHPtzControlDal.XHPtzPreSet(camera, PTZSetCmd.AddPreset, 1, "一");
+            var result = new OutParamsPTZCruise();
+            XHPtzControlDal.XHPtzSetCruise(camera.Id, 1, 1, "巡航一", 1, 1, 10, 5, ref result);
+            foreach (var enabled in new[] { false, true })
+            {
+                var plan = new CruisePlanInfoModel(camera.Id) { PlanType = 1, IsEnabled = enabled };
+                plan.DayPlan[0].PlanInfosForDisplay.Add(new TimeCruisePlanInfo { StartTime = TimeSpan.FromHours(6), EndTime = TimeSpan.FromHours(12), CruiseIndex = 1 });
+                Assert.Equal(0, LansaLinGBServerContext.XH_SetCruiseTrackPlan(plan));
+                var saved = new CruisePlanInfoModel(camera.Id);
+                Assert.Equal(0, LansaLinGBServerContext.XH_GetCruiseTrackPlan(ref saved));
+                Assert.Equal((enabled, 1), (saved.IsEnabled, saved.DayPlan[0].PlanInfosForDisplay.Single().CruiseIndex));
             }
         }
 

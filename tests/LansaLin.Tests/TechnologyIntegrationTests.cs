@@ -40,7 +40,7 @@ namespace LansaLin.Tests
         }
 
         [Fact]
-        public void PassAndFacePicturesLoadThroughTheImageProxy()
+        public void PassPictureLoadsAtItsAddressAndFacePictureThroughTheImageProxy()
         {
             PlatformFixture.SetAppSetting("ImageProxyServer", "http://127.0.0.1:" + _platform.Port + "/");
             var proxy = ConfigurationManager.AppSettings["ImageProxyServer"] + "?url=";
@@ -48,7 +48,7 @@ namespace LansaLin.Tests
             var face = Assert.Single(TechnologyIntegrationServiceContext.GetIntellifFaceInfos("1001", new DateTime(2025, 11, 30), new DateTime(2025, 12, 31), 1, 10));
             using (var web = new WebClient())
             {
-                Assert.Equal(Convert.FromBase64String((string)_platform.Server.Store.Find("technologyIntegration", "vehicles", "ImageUri", pass.ImageUri)["Image"]), web.DownloadData(proxy + pass.ImageUri));
+                Assert.Equal(Convert.FromBase64String((string)_platform.Server.Store.Find("technologyIntegration", "vehicles", "ImageUri", new Uri(pass.ImageUri).AbsolutePath)["Image"]), web.DownloadData(pass.ImageUri));
                 Assert.Equal(Convert.FromBase64String((string)_platform.Server.Store.Find("ifaas", "faces", "imageData", face.ImageUri)["photo"]), web.DownloadData(proxy + face.ImageUri));
                 Assert.Throws<WebException>(() => web.DownloadData(proxy + "/car/999.jpg"));
             }

@@ -40,7 +40,7 @@ namespace PlatformServer.Handlers
 
         /// <summary>
         /// Registers the token, the relay (behind a 3A session) and the face records by camera (page 1-100, page
-        /// size 1-100: the router matches whole paths).
+        /// size 1-100: the router matches whole paths; errCode 1 without an issued token).
         /// </summary>
         public void Register(Router router, Store store)
         {
@@ -50,7 +50,8 @@ namespace PlatformServer.Handlers
             router.Add(records, r =>
             {
                 var page = records.Match(r.Path).Groups;
-                return Reply.Json(FaceRecords(store, r.Json ?? new JObject(), int.Parse(page[1].Value), int.Parse(page[2].Value)));
+                return Reply.Json(Issued(store, r.Authorization) ? FaceRecords(store, r.Json ?? new JObject(), int.Parse(page[1].Value), int.Parse(page[2].Value))
+                    : Fail("无效的访问令牌"));
             }, false);
         }
 
@@ -86,6 +87,16 @@ namespace PlatformServer.Handlers
             var tokens = store.Area("ifaas")["tokens"] as JObject ?? (JObject)(store.Area("ifaas")["tokens"] = new JObject());
             tokens[token] = form["username"];
             return Reply.Json(new JObject { ["access_token"] = token, ["token_type"] = "bearer", ["refresh_token"] = Guid.NewGuid().ToString("N"), ["expires_in"] = 259199, ["scope"] = form["scope"] });
+        }
+
+        /// <summary>
+        /// Whether an Authorization header ("bearer token") carries a token that Token issued.
+        /// </summary>
+        private static bool Issued(Store store, string authorization)
+        {
+            var parts = (authorization ?? "").Split(' ');
+            return parts.Length == 2 && string.Equals(parts[0], "bearer", StringComparison.OrdinalIgnoreCase)
+                && (store.Area("ifaas")["tokens"] as JObject)?[parts[1]] != null;
         }
 
         /// <summary>

@@ -8,7 +8,8 @@ using Newtonsoft.Json.Linq;
 namespace PlatformServer.Handlers
 {
     /// <summary>
-    /// Vehicle passes, newest (highest ID) first, in "result" of the 3A envelope with "curPage" and "TotalRows".
+    /// Vehicle passes, newest (highest ID) first, in "result" of the 3A envelope with "curPage" and "TotalRows";
+    /// each pass's picture at its full address.
     /// </summary>
     public class TechnologyIntegrationHandlers : IHandlerSet
     {
@@ -50,9 +51,22 @@ namespace PlatformServer.Handlers
             var json = new JObject
             {
                 ["retCode"] = "000", ["msg"] = "成功", ["curPage"] = page, ["TotalRows"] = passes.Count,
-                ["result"] = new JArray(passes.Skip((page - 1) * size).Take(Math.Max(size, 1)))
+                ["result"] = new JArray(passes.Skip((page - 1) * size).Take(Math.Max(size, 1)).Select(v => WithPictureAddress(store, v)))
             };
             return Reply.Json(json);
+        }
+
+        /// <summary>
+        /// A copy of the pass whose ImageUri (a path that PictureHandlers serves) is the picture's full address.
+        /// </summary>
+        private static JObject WithPictureAddress(Store store, JObject pass)
+        {
+            var copy = (JObject)pass.DeepClone();
+            if (pass["ImageUri"] != null)
+            {
+                copy["ImageUri"] = "http://127.0.0.1:" + store.Port + (string)pass["ImageUri"];
+            }
+            return copy;
         }
     }
 }

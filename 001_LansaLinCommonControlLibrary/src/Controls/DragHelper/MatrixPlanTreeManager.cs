@@ -83,7 +83,7 @@ namespace LansaLin.CommonControlLibrary.Controls.DragHelper
                 {
                     return;
                 }
-                if (cameraViewModel.CameraType == Commons.CameraEnum.Directory)
+                if (cameraViewModel.CameraType == Commons.CameraEnum.Group)
                 {
                     // The folder itself is never added, only the cameras found beneath it.
                     GetChannelinfos(cameraViewModel.CameraTrees.ToList(), dragCameras);

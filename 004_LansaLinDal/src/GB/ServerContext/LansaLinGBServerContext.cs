@@ -130,7 +130,7 @@ namespace LansaLin.GB.ServerContext
         }
 
         /// <summary>
-        /// Writes the plan in force of the model (its week or its day) to its camera.
+        /// Writes the plan in force of the model (its week or its day) and whether it runs to its camera.
         /// </summary>
         public static int XH_SetCruiseTrackPlan(CruisePlanInfoModel model)
         {
@@ -138,6 +138,7 @@ namespace LansaLin.GB.ServerContext
             var plan = new SdkCruisePlan
             {
                 PlanType = model.PlanType,
+                Enabled = model.IsEnabled,
                 Days = days.Select(d => d.PlanInfosForDisplay.Select(s => new SdkPlanSlice
                 {
                     StartSeconds = (int)s.StartTime.TotalSeconds,

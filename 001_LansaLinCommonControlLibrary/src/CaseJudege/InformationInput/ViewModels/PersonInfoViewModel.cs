@@ -1156,9 +1156,8 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
             Code = info.rybh;
             IDNo = info.sfzh;
             NickName = info.rych;
-            // The type value is looked up under the same dictionary kind as shoe colour. Whether
-            // it is found there decides if it lands in the type field or in TypeText.
-            SetProValue(InfoDictionaryKinds.鞋子颜色, info.rylx, ref type, "TypeText");
+            // No dictionary kind holds the person type, so the stored value is the type text.
+            TypeText = info.rylx;
         }
 
         /// <summary>
@@ -1196,7 +1195,7 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
                 rybh = Code,
                 sfzh = IDNo,
                 rych = NickName,
-                rylx = INFODICTIONARY.ToCode(Type) ?? TypeText
+                rylx = TypeText
             };
         }
         #endregion
