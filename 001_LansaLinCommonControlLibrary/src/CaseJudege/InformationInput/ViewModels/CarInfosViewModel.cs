@@ -346,11 +346,9 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
                                        // with whatever flag the cached item had when it was
                                        // copied.
                                        info.CopyTo(newinfo);
-                                       // This clears the flag on the cached item after it has been
-                                       // copied, not on the new entry, so the first paste keeps
-                                       // the copied selection state and later pastes of the same
-                                       // cache come in unselected.
-                                       info.IsSelected = false;
+                                       // This clears the flag on the new entry after it has been
+                                       // copied, so every paste comes in unselected.
+                                       newinfo.IsSelected = false;
                                        // Every paste appends fresh copies, so pasting twice adds
                                        // the entries twice.
                                        CarInfos.Add(newinfo);
