@@ -1222,17 +1222,23 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
         private void SetProValue(string kind, string code, ref INFODICTIONARY di, string proName)
         {
             // When the kind/code pair is not in the dictionary, the raw stored value is treated as
-            // free text. It is written through the named property by reflection, and di keeps
-            // whatever it held before. proName must name a public writable string property of this
+            // free text. It is written through the named property by reflection, and di is
+            // cleared. proName must name a public writable string property of this
             // class. Otherwise GetProperty returns null and the SetValue call throws
             // NullReferenceException.
             if (!IsExit(kind, code))
             {
+                di = null;
                 GetType().GetProperty(proName).SetValue(this, code);
+                RaisePropertyChanged(string.Empty);
                 return;
             }
             else
+            {
                 di = CaseInfoDictionaryMng.Instance.GetInfoDictionaryByCode(kind, code);
+                GetType().GetProperty(proName).SetValue(this, di?.detail);
+                RaisePropertyChanged(string.Empty);
+            }
         }
         #region 构造
         public PersonInfoViewModel()
