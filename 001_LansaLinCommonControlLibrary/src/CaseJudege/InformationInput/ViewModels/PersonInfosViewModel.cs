@@ -245,11 +245,11 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
                         {
                             var tempinfo = new PersonInfoViewModel();
                             info.CopyTo(tempinfo);
-                            // Clears the flag on the cache entry after copying, so the pasted copy
-                            // keeps the flag the source had when copied.
-                            info.IsSelected = false;
+                            // Clears the flag on the pasted copy, so it starts out unselected.
+                            tempinfo.IsSelected = false;
                             PersonInfos.Add(tempinfo);
                         });
+                        DataChanged?.Invoke();
                     }
                 }));
             }
