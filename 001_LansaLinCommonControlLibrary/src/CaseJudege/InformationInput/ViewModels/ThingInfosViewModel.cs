@@ -677,7 +677,7 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
             // is not recomputed for it.
             thingNumber = info.wpbh;
             // A code missing from the dictionary is kept as plain text; a known code sets the
-            // field directly, with no event and no text update.
+            // dictionary value, raises its change event and fills its text.
             SetProValue(InfoDictionaryKinds.物品类别, info.wplb, ref thingCatagory, "ThingCatagoryText");
             SetProValue(InfoDictionaryKinds.物品性质, info.wpxz, ref thingFeature, "ThingFeatureText");
             ThingDescirption = info.wpsm;
@@ -697,6 +697,9 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
             else
             {
                 di = CaseInfoDictionaryMng.Instance.GetInfoDictionaryByCode(kind, code);
+                RaisePropertyChanged(proName.Substring(0, proName.Length - "Text".Length));
+                if (di != null)
+                    this.GetType().GetProperty(proName).SetValue(this, di.detail, null);
             }
         }
 
