@@ -28,6 +28,11 @@ namespace LansaLin.CommonControlLibrary.Common.CruiseHelper
         public Dictionary<string, List<PtzCruisePoint>> EditDictionary { get; set; }
 
         /// <summary>
+        /// 初始点位的比较值，按构造时的对象记录
+        /// </summary>
+        private readonly List<KeyValuePair<PtzCruisePoint, object[]>> originalValues = new List<KeyValuePair<PtzCruisePoint, object[]>>();
+
+        /// <summary>
         /// With a null collection, every property stays null and nothing is listened to.
         /// </summary>
         public EditManager(ObservableCollection<PtzCruisePoint> collection)
@@ -39,6 +44,10 @@ namespace LansaLin.CommonControlLibrary.Common.CruiseHelper
                 // Copies the item list, so later adds, removes and moves in NowCollection do not
                 // change this snapshot.
                 OriginalCollection = new ObservableCollection<PtzCruisePoint>(collection);                
+                foreach (var p in OriginalCollection)
+                {
+                    originalValues.Add(new KeyValuePair<PtzCruisePoint, object[]>(p, Snapshot(p)));
+                }
                
                 // This is the caller's own collection, so changes the caller makes to it are
                 // recorded.
@@ -172,10 +181,17 @@ namespace LansaLin.CommonControlLibrary.Common.CruiseHelper
             {
                 return true;
             }
-            return original.Index != point.Index
-                || original.Preset.PresetNo != point.Preset.PresetNo
-                || original.Speed != point.Speed
-                || original.Time != point.Time;
+            var values = originalValues.FirstOrDefault(v => ReferenceEquals(v.Key, original)).Value;
+            if (values == null)
+            {
+                values = Snapshot(original);
+            }
+            return !values.SequenceEqual(Snapshot(point));
+        }
+
+        private static object[] Snapshot(PtzCruisePoint p)
+        {
+            return new object[] { p.Index, p.Preset == null ? null : (object)p.Preset.PresetNo, p.Speed, p.Time };
         }
     }
 }
