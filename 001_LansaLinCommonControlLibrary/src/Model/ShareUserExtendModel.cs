@@ -57,7 +57,7 @@ namespace LansaLin.CommonControlLibrary.Model
                 // children. The filter reads IsShared, so every IsShared change must be followed
                 // by ShareView.Refresh on the owning node.
                 _userInfos = value;
-                ShareView = new ListCollectionView(UserInfos);
+                ShareView = new ListCollectionView(UserInfos ?? new ObservableCollection<ShareUserExtendModel>());
                 ShareView.Filter = obj =>
                 {
                     var userInfo = obj as ShareUserExtendModel;
