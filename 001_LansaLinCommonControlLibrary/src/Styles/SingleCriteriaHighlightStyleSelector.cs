@@ -16,10 +16,10 @@ namespace LansaLin.CommonControlLibrary.Styles
         public string PropertyValueToHighlight { get; set; }
         public override Style SelectStyle(object item, DependencyObject container)
         {
-            // Each item must be a Channelinfo, the property must exist, and its value must be
-            // non-null; otherwise an exception is thrown.
+            // Each item must be a Channelinfo and the property must exist; otherwise an
+            // exception is thrown. A null value is compared as null.
             Channelinfo sc = (Channelinfo)item;
-            if (sc.GetType().GetProperty(this.PropertyToEvaluate).GetValue(sc, null).ToString() == this.PropertyValueToHighlight)
+            if (sc.GetType().GetProperty(this.PropertyToEvaluate).GetValue(sc, null)?.ToString() == this.PropertyValueToHighlight)
             {
                 return this.HighlightStyle;
             }
