@@ -503,8 +503,8 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         /// <summary>
         /// This is reached only when one of the three map flags is set to true. Clearing a flag
         /// does nothing here. The new type is written straight to the "MapType" app setting and the
-        /// config file is saved. MapType itself is not updated, so picking a type that differs from
-        /// the loaded one and then switching back saves again. LocalMapTextVis is shown and never
+        /// config file is saved. MapType is then set to the new type, so switching back to an
+        /// earlier type saves again. LocalMapTextVis is shown and never
         /// hidden again while this instance lives.
         /// </summary>
         private void OnMapTypeChanged(string value)
@@ -522,6 +522,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             // 修改Appsettings的属性值
             config.AppSettings.Settings["MapType"].Value = value;
             config.Save();
+            this.MapType = value;
 
             this.LocalMapTextVis = Visibility.Visible;
         }
