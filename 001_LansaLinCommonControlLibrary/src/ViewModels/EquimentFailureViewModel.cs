@@ -106,6 +106,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         }
 
         private DelegateCommand _okCmd;
+        private bool _reportSucceeded;
         /// <summary>
         /// 确定命令
         /// </summary>
@@ -113,12 +114,17 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         {
             get
             {
-                // ReportEquimentFailure returns nothing and reports validation or service errors
-                // only by balloon, so DialogResult becomes true in every case.
+                // ReportEquimentFailure reports validation or service errors only by balloon and
+                // marks success only after the service call returns, so DialogResult becomes true
+                // only then.
                 return _okCmd ?? (_okCmd = new DelegateCommand(() =>
                 {
+                    _reportSucceeded = false;
                     ReportEquimentFailure();
-                    DialogResult = true;
+                    if (_reportSucceeded)
+                    {
+                        DialogResult = true;
+                    }
                 }));
             }
         }
@@ -227,6 +233,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 ServerContext.EquimentFailureServiceContext.ReportEquimentFailure(XHBase.CurrentUser.Id,
                     _channelinfo?.Id, _channelinfo?.Name, _channelinfo?.Channelcode, _channelinfo?.Address, 0, "",
                     typeCodes, levelCode, Description, DateTime.Now, 1, XHBase.CurrentUser.Nickname, 0);
+                _reportSucceeded = true;
                 XHNotifyIcon.ShowFancyBalloon(new FancyBalloon(new TextBlock()
                 {
                     Text = "报障成功!",
