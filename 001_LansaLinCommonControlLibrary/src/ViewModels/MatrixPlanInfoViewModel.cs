@@ -328,10 +328,25 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 					StopPlan();
 					ExecuteStatus = PlanExecuteStatus.Free;
 				}
-				SaveChanges();
-				if (restart2)
+				try
 				{
-					StartPlan();
+					SaveChanges();
+				}
+				finally
+				{
+					if (restart2)
+					{
+						bool hasChanges = HasChanges;
+						HasChanges = false;
+						try
+						{
+							StartPlan();
+						}
+						finally
+						{
+							HasChanges = hasChanges;
+						}
+					}
 				}
 				AsyncMessageBox.Show("保存成功");
 			}
