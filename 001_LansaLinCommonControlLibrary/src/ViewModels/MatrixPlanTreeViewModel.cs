@@ -579,11 +579,14 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 return;
             }
             // StartTVWallPlan handles its own exceptions and cancellations, so StartPlan is
-            // assigned after every call. After an SDK error, IsEnabledPlan is set back to false
-            // through Instance.
+            // assigned only when the start went through. Otherwise IsEnabledPlan is set back to
+            // false.
             this.IsEnabledPlan = true;
             StartTVWallPlan(SelectedPlan);
-            this.StartPlan = SelectedPlan;
+            if (_planStarted)
+                this.StartPlan = SelectedPlan;
+            else
+                this.IsEnabledPlan = false;
         })));
 
         /// <summary>
@@ -664,7 +667,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         {
             //获取当前操作的镜头对象
             Channelinfo dragCamera = e.Data.GetData(typeof(Channelinfo)) as Channelinfo;
-            AddCameraToPlan(dragCamera, null);
+            AddCameraToPlan(dragCamera, SelectedPlan);
         }));
 
         /// <summary>
@@ -1034,6 +1037,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         private DelegateCommand _reNameCmd;
         private AsyncCommand _deleteCmd;
         private AsyncCommand _startOnScreenCmd;
+        private bool _planStarted;
         private AsyncCommand _stopOnScreenCmd;
 
         private DelegateCommand<DragEventArgs> _cameraNodeDropCmd;
@@ -1069,6 +1073,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         /// </summary>
         public void StartTVWallPlan(MatrixPlanTreeModel planTreeModel)
         {
+            _planStarted = false;
             try
             {
                 //判断是否还有预案正在预览，有则停止执行并开始新预案
@@ -1106,6 +1111,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                     }
                 }
                 planTreeModel.StartPlan();
+                _planStarted = true;
                 XHLogger.RabbitMqLog(XHBase.CurrentUser.Loginname, "013003129", "执行预案" + SelectedPlan.Name + "成功", DateTime.Now, DateTime.Now);
             }
             catch (XHNetSDKException ex)
