@@ -294,7 +294,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 
                     // If a screen in single mode already shows this camera, the user only gets a
                     // tip and no server call is made.
-                    if (this.HasSingle && channelInfo.Id == cameraOnScreen.Id)
+                    if (this.HasSingle && channelInfo.Id == cameraOnScreen?.Id)
                     {
                         XHNotifyIcon.ShowFancyBalloon($"{ channelInfo?.Name} 镜头已在墙上！", "提示");
                         return;
@@ -335,8 +335,9 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             // nothing happens. Afterwards the description falls back to the configured cameras.
             if (HasSingle)
             {
-                LansaLinGBServerContext.StopMatrixChannel(this.ScreenModel.decoderinChanid, cameraOnScreen.Id,
-                    PlanInfo.MatrixWall.WallModel.Id, this.PlanInfo.PlanModel.Id);
+                if (cameraOnScreen != null)
+                    LansaLinGBServerContext.StopMatrixChannel(this.ScreenModel.decoderinChanid, cameraOnScreen.Id,
+                        PlanInfo.MatrixWall.WallModel.Id, this.PlanInfo.PlanModel.Id);
                 //设置动态镜头画面
                 SetPlayingCamera(null,false);
             }
