@@ -359,6 +359,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             else // 修改
             {
                 int count = PtzCruises.Count;
+                bool failed = false;
 
                 // 修改
                 if (count <= _oldPresetCount)
@@ -368,11 +369,14 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         int result = XHPtzControlDal.XHPtzSetCruise(CameraId, 2, CruiseIndex, Name, item.Index, item.Preset.PresetNo, item.Time, item.Speed, ref @out);
 
                         if (result != 0)
+                        {
+                            failed = true;
                             break;
+                        }
                     }
 
                     // 删除
-                    for (int i = count; i < _oldPresetCount; i++)
+                    for (int i = count; !failed && i < _oldPresetCount; i++)
                     {
                         // The point number stays count + 1 on every pass, one call per dropped
                         // point. For example, 5 old points and 3 now gives two code 3 calls, both
@@ -380,7 +384,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         int result = XHPtzControlDal.XHPtzSetCruise(CameraId, 3, CruiseIndex, Name, count + 1, 0, 0, 0, ref @out);
 
                         if (result != 0)
+                        {
+                            failed = true;
                             break;
+                        }
                     }
                 }
                 // 新增/修改(混合)
@@ -397,20 +404,26 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                             int result = XHPtzControlDal.XHPtzSetCruise(CameraId, 2, CruiseIndex, Name, item.Index, item.Preset.PresetNo, item.Time, item.Speed, ref @out);
 
                             if (result != 0)
+                            {
+                                failed = true;
                                 break;
+                            }
                         }
                         else  // 新增
                         {
                             int result = XHPtzControlDal.XHPtzSetCruise(CameraId, 1, CruiseIndex, Name, item.Index, item.Preset.PresetNo, item.Time, item.Speed, ref @out);
 
                             if (result != 0)
+                            {
+                                failed = true;
                                 break;
+                            }
                         }
                     }
                 }
 
                 // 修改名称
-                if (IsNameChanged)
+                if (IsNameChanged && !failed)
                 {
                     // The flag is cleared before the call, so a later commit does not send the
                     // rename again unless Name is set again.
