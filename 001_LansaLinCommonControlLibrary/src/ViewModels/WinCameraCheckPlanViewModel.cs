@@ -582,7 +582,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         {
                             if (model.Checked.Value)
                             {
-                                CameraCount += (int)model.Count;
+                                CameraCount += (int)model.Count - checkedCount;
                             }
                             else
                             {
@@ -660,7 +660,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         private void RefreshParentChecked(CameraInfoViewModel model)
         {
             var parent = model.Parent;
-            if (parent != null)
+            if (parent != null && model.Id != BureauID)
             {
                 // The parent starts as partly checked and becomes fully checked or unchecked only
                 // when every sibling agrees with this node.
