@@ -38,9 +38,9 @@ namespace LansaLin.CommonControlLibrary.Views
 
         protected override void OnClosed(EventArgs e)
         {
-            // base.OnClosed is not called here, so the base Closed event will not be raised by
-            // this override.
+            // Edit mode is turned off, then base.OnClosed raises the Closed event.
             _workControl.bIsEdit = false;
+            base.OnClosed(e);
         }
 
         public AdvancedCCI.MainCCIPanel WorkControl
