@@ -401,9 +401,12 @@ namespace LansaLin.CommonControlLibrary.Views
                 enc.Save(outStream);
                 outStream.Flush();
                 // The stream is disposed when the using block ends, but GDI+ Image.FromStream
-                // needs its stream kept open for the life of the image. The returned image is only
-                // drawn before that, inside ToolbarItem_Click.
-                return System.Drawing.Image.FromStream(outStream);
+                // needs its stream kept open for the life of the image. The decoded image is
+                // copied into a new Bitmap, so the returned image does not depend on the stream.
+                using (System.Drawing.Image _streamImage = System.Drawing.Image.FromStream(outStream))
+                {
+                    return new System.Drawing.Bitmap(_streamImage);
+                }
             }
         }
 
