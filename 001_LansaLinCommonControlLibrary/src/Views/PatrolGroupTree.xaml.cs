@@ -59,15 +59,35 @@ namespace LansaLin.CommonControlLibrary.Views
                 this._disPlayCell = g;
             });
             // Stop requests from a timeout can come from outside the UI thread, so the stop
-            // handler is queued on the Dispatcher. It passes null sender and arguments, which the
-            // handler does not read.
+            // is queued on the Dispatcher. Every running top-level group is stopped, whatever
+            // node is selected.
             Messenger.Default.Register<bool>(this, MessengerTokenEnum.StopPatrolGroupByOutTime, (b) =>
             {
                 if (b)
                 {
                     this.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
                     {
-                        this.cmStopPatrol_ItemClick(null, null);
+                        try
+                        {
+                            if (!FunctionalAuthorityDal.CheckFunctionOperate(XHBase.CurrentUser.GetUserModule(1L)?.ModuleId,
+                                FunctionalAuthorityCode.REALPLAY_PATROL_STOP))
+                            {
+                                throw new Exception("没有轮巡组停止轮巡权限.");
+                            }
+                            var dataContext = this.DataContext as PatrolGroupTreeViewModel;
+                            if (dataContext != null && dataContext.PatrolTrees != null && dataContext.PatrolTrees.PatrolTrees != null)
+                            {
+                                foreach (var item in dataContext.PatrolTrees.PatrolTrees.ToList())
+                                {
+                                    if (item.IsRunning)
+                                        Messenger.Default.Send<PatrolGroupViewModel>(item, MessengerTokenEnum.StopPatrolGroup);
+                                }
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Messenger.Default.Send<string>(String.Format("轮巡组结束失败:{0}.", ex.Message), MessengerTokenEnum.InfoMessage);
+                        }
                     }));
                 }
             });
