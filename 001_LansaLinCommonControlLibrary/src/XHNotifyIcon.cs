@@ -151,6 +151,10 @@ namespace LansaLin.CommonControlLibrary
                 Text = "正在重新连接信令。。。"
             });
             taskbar.ShowCustomBalloon(balloon, PopupAnimation.Slide);
+            if (taskbar.CustomBalloon != null)
+            {
+                taskbar.CustomBalloon.Closed += CustomBalloon_Closed;
+            }
 
         }
 

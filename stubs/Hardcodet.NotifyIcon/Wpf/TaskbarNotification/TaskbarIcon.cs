@@ -41,6 +41,11 @@ namespace Hardcodet.Wpf.TaskbarNotification
         public bool IsDisposed { get; private set; }
 
         /// <summary>
+        /// The popup that shows the current balloon, or null.
+        /// </summary>
+        public Popup CustomBalloon => _popup;
+
+        /// <summary>
         /// Adds a handler of BalloonClosingEvent to a balloon.
         /// </summary>
         public static void AddBalloonClosingHandler(DependencyObject element, RoutedEventHandler handler)
@@ -128,11 +133,12 @@ namespace Hardcodet.Wpf.TaskbarNotification
         {
             _closeTimer?.Stop();
             _closeTimer = null;
-            if (_popup != null)
+            Popup popup = _popup;
+            _popup = null;
+            if (popup != null)
             {
-                _popup.IsOpen = false;
-                _popup.Child = null;
-                _popup = null;
+                popup.IsOpen = false;
+                popup.Child = null;
             }
         }
     }
