@@ -524,6 +524,7 @@ namespace LansaLin.Service.Commons
             using (WebClient webclient = new WebClient())
             {
                 bool isCompleted = false;
+                var completedEvent = new System.Threading.ManualResetEventSlim(false);
                 webclient.Encoding = Encoding.UTF8;
 
                 webclient.UploadFileCompleted += (sender, e) =>
@@ -535,14 +536,24 @@ namespace LansaLin.Service.Commons
                         result = Encoding.UTF8.GetString(e.Result);
                     }
                     isCompleted = true;
+                    completedEvent.Set();
                 };
 
-                // This blocks the calling thread, polling every 100 ms until the completion
-                // handler sets the flag.
-                webclient.UploadFileAsync(new Uri(url), fileName);
+                // This blocks the calling thread until the completion handler signals. The upload
+                // is started without a synchronization context, so completion runs on a pool thread.
+                var callerContext = System.Threading.SynchronizationContext.Current;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    webclient.UploadFileAsync(new Uri(url), fileName);
+                }
+                finally
+                {
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(callerContext);
+                }
                 while (!isCompleted)//等待上传完成
                 {
-                    System.Threading.Thread.Sleep(100);
+                    completedEvent.Wait();
                 }
             }
 
@@ -687,9 +698,13 @@ namespace LansaLin.Service.Commons
                 // directory separator.
                 FileStream fs = new FileStream(path + fileName + imgExt, FileMode.Create);
                 //把Response的数据流写入到arrBytes
-                while (i < outbytes)
+                while (outbytes < 0 || i < outbytes)
                 {
                     int j = resStm.Read(arrBytes, 0, 1024);
+                    if (j <= 0)
+                    {
+                        break;
+                    }
                     //把数据用文件流写入文件中
                     fs.Write(arrBytes, 0, j);
                     i = i + j;
@@ -813,6 +828,10 @@ namespace LansaLin.Service.Commons
                     response = wex.Response as HttpWebResponse;
                     var msg = string.Format("url:{0}\r\njsonParas:{1}", Url, jsonParas);
                     LogHelper.Logger.Error(msg, wex);
+                    if (response == null)
+                    {
+                        throw;
+                    }
                 }
                 return response.GetResponseStream();
             }
