@@ -29,12 +29,12 @@ namespace LansaLin.Service.ServerContext
         /// <returns>镜头信息</returns>
         public static Channelinfo GetChannelinfoById(string userid, string id)
         {
-            // An empty-but-non-null sequence would make ElementAt(0) throw, so callers get null
-            // only for the no-permission and null-result cases.
+            // An empty-but-non-null sequence also gives null, as do the no-permission and
+            // null-result cases.
             var channelinfos = GetChannelinfoByIds(userid, id);
             // Only the first camera is kept; the returned sequence is lazy, so the server response
             // is converted here and not before.
-            return channelinfos == null ? null : channelinfos.ElementAt(0);
+            return channelinfos == null ? null : channelinfos.FirstOrDefault();
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace LansaLin.Service.ServerContext
             {
                 // Null when the server returns no accounts or the first account has no status;
                 // only the first entry is read.
-                return GetChannelAccountInfos(new[] { id }).FirstOrDefault()?.CameraStatus;
+                return GetChannelAccountInfos(new[] { id })?.FirstOrDefault()?.CameraStatus;
             });
         }
 
@@ -310,14 +310,17 @@ namespace LansaLin.Service.ServerContext
         public static Channelinfo GetChannelinfoByGBCode(string userid, string gbcode)
         {
             var requestJson = new { userid, gbcode }.SerializeObject();
-            // No empty or RetCode checks here; an empty reply or a null Result goes straight into
-            // deserializing and ConvertCameraInfo.
+            // No RetCode check here; an empty or unparsable reply or a null Result gives null.
             var responseJson = HttpWebServerContext.HttpPostDownLoadString(PririBexRequestUrl.GetChannelinfoByGBCodeRequestUri, requestJson);
+            if (string.IsNullOrEmpty(responseJson))
+            {
+                return null;
+            }
 
             PririBexJsonBaseModel<XHCameraInfo> response =
                 responseJson.DeserializeJsonToObject<PririBexJsonBaseModel<XHCameraInfo>>(IsNewtonsoft: true);
-            XHCameraInfo cameras = response.Result;
-            return ChannelinfoService.ConvertCameraInfo(cameras);
+            XHCameraInfo cameras = response?.Result;
+            return cameras == null ? null : ChannelinfoService.ConvertCameraInfo(cameras);
         }
         #endregion  增加了一个新用按GBCode查询镜头信息的接口
 
