@@ -149,12 +149,12 @@ namespace LansaLin.Service.ServerContext
         /// <returns></returns>
         private static IntellifTokenJsonModel GetIntellifToken(string username, string password, string grantType, string scope, string clientSecret, string clientId)
         {
-            // The form body is joined from raw values with no URL encoding. A password or user
-            // name holding '&', '=' or '+' changes how the body is read on the server side.
+            // The password and user name are URL-encoded in the form body. The other values are
+            // joined as given.
             var body = string.Join("&", new[]
             {
-                "password=" + password,
-                "username=" + username,
+                "password=" + Uri.EscapeDataString(password ?? string.Empty),
+                "username=" + Uri.EscapeDataString(username ?? string.Empty),
                 "grant_type=" + grantType,
                 "scope=" + scope,
                 "client_secret=" + clientSecret,
