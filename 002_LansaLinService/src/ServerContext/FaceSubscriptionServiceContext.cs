@@ -126,7 +126,7 @@ namespace LansaLin.Service.ServerContext
                     break;
                 //ping订阅服务器
                 case PingCode:
-                    webSocket.Ping("{code:10016}");
+                    webSocket.Send("{code:10016}");
                     break;
                 //订阅消息推送
                 case PushCode:
