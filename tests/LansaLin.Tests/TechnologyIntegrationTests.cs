@@ -55,13 +55,14 @@ namespace LansaLin.Tests
         }
 
         [Fact]
-        public void RealTimePollingGivesOnlyNewPasses()
+        public void RealTimePollingGivesOnlyNewPassesOfEachSourceSet()
         {
             var cameras = new[] { "1001", "1002" };
             Assert.Equal(303, TechnologyIntegrationServiceContext.GetRealTimeVehicleRecognitionInfos("1", cameras, DateTime.Today, DateTime.Now).First().ID);
             ((JArray)_platform.Server.Store.Area("technologyIntegration")["vehicles"]).Add(new JObject { ["ID"] = 304, ["CameraId"] = "1002", ["PassTime"] = "2026-12-03 08:00:00" });
             Assert.Equal(304, Assert.Single(TechnologyIntegrationServiceContext.GetRealTimeVehicleRecognitionInfos("1", cameras, DateTime.Today, DateTime.Now)).ID);
             Assert.Empty(TechnologyIntegrationServiceContext.GetRealTimeVehicleRecognitionInfos("1", cameras, DateTime.Today, DateTime.Now));
+            Assert.Equal(303, TechnologyIntegrationServiceContext.GetRealTimeVehicleRecognitionInfos("1", new[] { "1001" }, DateTime.Today, DateTime.Now).First().ID);
         }
     }
 }

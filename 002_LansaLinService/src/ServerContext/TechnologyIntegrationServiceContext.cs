@@ -29,10 +29,11 @@ namespace LansaLin.Service.ServerContext
         /// </summary>
         private const double IntellifTokenValidateTime = 12;
         /// <summary>
-        /// Highest record ID from the previous real-time poll; 0 means no poll has returned data
-        /// yet.
+        /// Highest record ID from the previous real-time poll, per source set; none means no poll
+        /// has returned data yet.
         /// </summary>
-        static long _id = 0;
+        private static readonly Dictionary<string, long> _ids = new Dictionary<string, long>();
+        private static readonly object _idsLock = new object();
         /// <summary>
         /// 重点人员围合结果。
         /// </summary>
@@ -105,10 +106,9 @@ namespace LansaLin.Service.ServerContext
         /// <returns></returns>
         private static IntellifTokenJsonModel GetIntellifToken(string username, string password, string grant_type, string scope, string client_secret, string client_id)
         {
-            // Values are joined with no URL encoding, so a password containing '&' or '=' breaks
-            // the form body.
-            var param = new[] {"password="+password, 
-                "username="+username,
+            // User name and password are URL encoded; the other values are joined as they are.
+            var param = new[] {"password="+Uri.EscapeDataString(password ?? string.Empty), 
+                "username="+Uri.EscapeDataString(username ?? string.Empty),
                 "grant_type="+grant_type,
                 "scope="+scope,
                 "client_secret="+client_secret,
@@ -191,13 +191,19 @@ namespace LansaLin.Service.ServerContext
 
         /// <summary>
         /// Incremental poll: the first call sends no index; later calls resume from the ID stored
-        /// by the previous call.
+        /// by the previous call for the same sources.
         /// </summary>
         public static List<VehicleRecognitionInfo> GetRealTimeVehicleRecognitionInfos(string userId, string[] sourceId, DateTime startTime, DateTime endTime)
         {
             string reqJson = string.Empty;
-            // _id is shared by all callers, so polls for different sources move the same cursor.
-            if (_id == 0)
+            // Each source set keeps its own cursor.
+            var idKey = sourceId == null ? string.Empty : string.Join(",", sourceId);
+            long id;
+            lock (_idsLock)
+            {
+                _ids.TryGetValue(idKey, out id);
+            }
+            if (id == 0)
             {
                 reqJson = JsonConvert.SerializeObject(new
                 {
@@ -209,7 +215,7 @@ namespace LansaLin.Service.ServerContext
                 reqJson = JsonConvert.SerializeObject(new
                 {
                     SparkId = sourceId,
-                    Start_Index = _id
+                    Start_Index = id
                 }, Formatting.Indented);
             }
 
@@ -231,7 +237,10 @@ namespace LansaLin.Service.ServerContext
             // the newest record first.
             if (jsonModel.VehicleRecognitionInfos.Any())
             {
-                _id = jsonModel.VehicleRecognitionInfos.First().ID;
+                lock (_idsLock)
+                {
+                    _ids[idKey] = jsonModel.VehicleRecognitionInfos.First().ID;
+                }
             }
             return jsonModel.VehicleRecognitionInfos;
         }
