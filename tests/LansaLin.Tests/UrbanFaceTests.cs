@@ -29,11 +29,14 @@ namespace LansaLin.Tests
         private JObject Area => _platform.Server.Store.Area("urbanFace");
 
         [Fact]
-        public void PasswordLoginGivesATokenOnlyForTheRightPassword()
+        public void PasswordLoginGivesATokenOnlyForTheRightPasswordAndRenewsItWithThePassword()
         {
             UrbanTokenModel token;
+            UrbanFaceService.Logout();
             Assert.True(UrbanFaceService.Login("urban", "Urban@123", out token));
             Assert.NotNull(Area["tokens"][token.token]);
+            ((JObject)Area["tokens"]).RemoveAll();
+            Assert.Equal("市局", UrbanFaceService.GetEquipmentTree(ref token)[0].deptname);
             Assert.False(UrbanFaceService.Login("urban", "wrong", out token));
             Assert.Null(token);
         }

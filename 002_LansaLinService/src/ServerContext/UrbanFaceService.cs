@@ -237,7 +237,7 @@ namespace LansaLin.Service.ServerContext
         public static bool Login(string userName, string password, out UrbanTokenModel token)
         {
             // The credentials are stored before the token request, so they stay set even when the
-            // login fails. Logout is the only place shown that clears them.
+            // login fails. Logout and LoginBySessionId clear them.
             LoginUserName = userName;
             LoginUserPassword = password;
 
@@ -263,6 +263,8 @@ namespace LansaLin.Service.ServerContext
         {
             // The session id is stored even if the token request fails, so a later Relogin will
             // retry with this same id.
+            LoginUserName = null;
+            LoginUserPassword = null;
             LoginUserSessionId = sessionId;
             token = GetUrbanTokenBySessionId(sessionId);
             bool result = !string.IsNullOrEmpty(token?.token);
@@ -280,6 +282,12 @@ namespace LansaLin.Service.ServerContext
         /// <returns></returns>
         private static bool Relogin(out UrbanTokenModel token)
         {
+            if (!string.IsNullOrEmpty(LoginUserName))
+            {
+                LogHelper.Logger.Debug("用户准备重新登录城市人像服务");
+                return Login(LoginUserName, LoginUserPassword, out token);
+            }
+
             //若尚未登录
             if (string.IsNullOrEmpty(LoginUserSessionId))
             {
