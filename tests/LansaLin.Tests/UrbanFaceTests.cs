@@ -110,7 +110,7 @@ namespace LansaLin.Tests
             ((JArray)Area["captures"]).Add(new JObject { ["imgGuid"] = "C9", ["videoSerial"] = "V01", ["captureTime"] = "2026-12-03 10:00:00", ["face"] = picture, ["bigImg"] = picture });
             var found = UrbanFaceService.PeopleSearch(new PeopleSearchResquest { base64Img = path, threshold = "90", startTime = "2026-12-01 00:00:00", endTime = "2026-12-31 00:00:00", page = 1, number = 10 }, ref _token);
             Assert.Equal("1", found.total);
-            Assert.Equal("C9", found.list.imgGuid);
+            Assert.Equal("C9", Assert.Single(found.list).imgGuid);
             Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(UrbanFaceService.BigImageSearch("C9", ref _token)));
             Assert.Equal("/facePlatform/cap/C001_big.jpg", UrbanFaceService.BigImageSearch("C001", ref _token));
             Assert.Null(UrbanFaceService.BigImageSearch("none", ref _token));

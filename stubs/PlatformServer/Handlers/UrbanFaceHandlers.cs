@@ -220,7 +220,7 @@ namespace PlatformServer.Handlers
 
         /// <summary>
         /// {base64Img, threshold (percent), startTime, endTime, videos, page, number}: the captures of those cameras
-        /// in that time alike enough, best first; "list" is the best capture of the page.
+        /// in that time alike enough, best first; "list" is the page of them.
         /// </summary>
         private static JObject PeopleSearch(Store store, JObject request)
         {
@@ -234,13 +234,11 @@ namespace PlatformServer.Handlers
                 .Select(c => new { c, score = FaceMatch.Score((string)request["base64Img"], (string)c["face"]) })
                 .Where(x => x.score >= threshold).OrderByDescending(x => x.score).ToList();
             int page = Math.Max(1, (int?)request["page"] ?? 1), number = Math.Max(1, (int?)request["number"] ?? 10);
-            var best = found.Skip((page - 1) * number).FirstOrDefault();
-            JObject list = null;
-            if (best != null)
+            var list = new JArray(found.Skip((page - 1) * number).Take(number).Select(x => new JObject
             {
-                list = new JObject { ["videoSerial"] = best.c["videoSerial"], ["imgUrl"] = best.c["imgUrl"], ["imgGuid"] = best.c["imgGuid"], ["cameraName"] = best.c["cameraName"],
-                    ["score"] = best.score.ToString(CultureInfo.InvariantCulture), ["captureTime"] = best.c["captureTime"], ["facePosition"] = best.c["facePosition"], ["px"] = best.c["px"], ["py"] = best.c["py"] };
-            }
+                ["videoSerial"] = x.c["videoSerial"], ["imgUrl"] = x.c["imgUrl"], ["imgGuid"] = x.c["imgGuid"], ["cameraName"] = x.c["cameraName"],
+                ["score"] = x.score.ToString(CultureInfo.InvariantCulture), ["captureTime"] = x.c["captureTime"], ["facePosition"] = x.c["facePosition"], ["px"] = x.c["px"], ["py"] = x.c["py"]
+            }));
             return Code("000", "成功", "result", new JObject
             {
                 ["list"] = list, ["total"] = found.Count.ToString(CultureInfo.InvariantCulture),

@@ -12,14 +12,14 @@ namespace LansaLin.Service.ServerJsonModel.FaceReconition
     }
 
     /// <summary>
-    /// Although total counts many results, list is a single CaptureVo, not a collection.
+    /// total counts all results; list holds the CaptureVo records of the current page.
     /// </summary>
     public class PeopleSearchModel
     {
         /// <summary>
         /// 视频测点数据集
         /// </summary>
-        public CaptureVo list { get; set; }
+        public CaptureVo[] list { get; set; }
         /// <summary>
         /// 查询总数
         /// </summary>
