@@ -78,7 +78,7 @@ namespace LansaLin.Tests
             _platform.Server.Store.Find("urbanFace", "people", "id", "U002")["photo"] = picture;
             var id = UrbanFaceService.UploadImage(new UrbanFaceUploadImageRequest { base64 = picture, type = 1 }, ref _token).staticId;
             var found = UrbanFaceService.RecognizeOneVsN(new UrbanFaceRecognizeOneVsNRequest { guid = id, platformId = "U1,U2", libids = "L1", limit = "5" }, ref _token);
-            Assert.Equal("U002", found.result.id);
+            Assert.Equal("U002", found.result[0].id);
             Assert.Equal(2, found.merge.Count);
             Assert.Equal("城市人像二期", found.merge[0].rhInfo[1].platformname);
             Assert.Equal("000", UrbanFaceService.Confirm(new UrbanFaceConfirmRequest { guid = id, idcard = "440303198502022222", index = "1", similarity = "100" }, ref _token).code);

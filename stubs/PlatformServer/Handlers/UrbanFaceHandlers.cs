@@ -143,7 +143,7 @@ namespace PlatformServer.Handlers
 
         /// <summary>
         /// {guid, platformId (comma-separated), libids (comma-separated, empty = all), limit}: the library people
-        /// ranked by likeness; "result" the best, "merge" all with one entry per platform.
+        /// ranked by likeness; "result" the ranked list, "merge" the same with one entry per platform.
         /// </summary>
         private static JObject OneVsN(Store store, JObject request)
         {
@@ -173,7 +173,7 @@ namespace PlatformServer.Handlers
                     ["rhInfo"] = new JArray(platforms.Select(p => new JObject { ["platformname"] = p["platformName"], ["similarity"] = x.score, ["sequence"] = i + 1 }))
                 }).ToList();
             Table(store, "searches")[guid] = new JArray(ranked);
-            var reply = Code("000", "成功", "result", ranked.FirstOrDefault());
+            var reply = Code("000", "成功", "result", new JArray(ranked));
             reply["guid"] = guid;
             reply["finish"] = true;
             reply["merge"] = new JArray(ranked);

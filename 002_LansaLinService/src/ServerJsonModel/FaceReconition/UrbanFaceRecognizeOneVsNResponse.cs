@@ -5,7 +5,7 @@ namespace LansaLin.Service.ServerJsonModel.FaceReconition
     /// <summary>
     /// 1:N接口返回json
     /// </summary>
-    public class UrbanFaceRecognizeOneVsNResponse:UrbanFaceServerResultResponseBase<UrbanFaceNormalRecognitionResultMember>
+    public class UrbanFaceRecognizeOneVsNResponse:UrbanFaceServerResultResponseBase<List<UrbanFaceNormalRecognitionResultMember>>
     {
         /// <summary>
         /// 搜索唯一标识
