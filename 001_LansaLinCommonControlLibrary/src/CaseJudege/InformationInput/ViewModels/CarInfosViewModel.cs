@@ -353,6 +353,7 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
                                        // the entries twice.
                                        CarInfos.Add(newinfo);
                                    });
+                                   DataChanged?.Invoke();
                                }
                            }));
             }

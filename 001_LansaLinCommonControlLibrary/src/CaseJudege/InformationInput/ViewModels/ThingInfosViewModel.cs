@@ -313,6 +313,7 @@ namespace LansaLin.CommonControlLibrary.CaseJudege.InformationInput.ViewModels
                                  target.IsSelected = false;
                                  this.ThingInfos.Add(target);
                              });
+                              this.DataChanged?.Invoke();
                           }
                       }));
             }
