@@ -29,11 +29,14 @@ namespace LansaLin.Tests
         private JObject Area => _platform.Server.Store.Area("urbanFace");
 
         [Fact]
-        public void PasswordLoginGivesATokenOnlyForTheRightPassword()
+        public void PasswordLoginGivesATokenOnlyForTheRightPasswordAndRenewsItWithThePassword()
         {
             UrbanTokenModel token;
+            UrbanFaceService.Logout();
             Assert.True(UrbanFaceService.Login("urban", "Urban@123", out token));
             Assert.NotNull(Area["tokens"][token.token]);
+            ((JObject)Area["tokens"]).RemoveAll();
+            Assert.Equal("市局", UrbanFaceService.GetEquipmentTree(ref token)[0].deptname);
             Assert.False(UrbanFaceService.Login("urban", "wrong", out token));
             Assert.Null(token);
         }
@@ -75,7 +78,7 @@ namespace LansaLin.Tests
             _platform.Server.Store.Find("urbanFace", "people", "id", "U002")["photo"] = picture;
             var id = UrbanFaceService.UploadImage(new UrbanFaceUploadImageRequest { base64 = picture, type = 1 }, ref _token).staticId;
             var found = UrbanFaceService.RecognizeOneVsN(new UrbanFaceRecognizeOneVsNRequest { guid = id, platformId = "U1,U2", libids = "L1", limit = "5" }, ref _token);
-            Assert.Equal("U002", found.result.id);
+            Assert.Equal("U002", found.result[0].id);
             Assert.Equal(2, found.merge.Count);
             Assert.Equal("城市人像二期", found.merge[0].rhInfo[1].platformname);
             Assert.Equal("000", UrbanFaceService.Confirm(new UrbanFaceConfirmRequest { guid = id, idcard = "440303198502022222", index = "1", similarity = "100" }, ref _token).code);
@@ -107,7 +110,7 @@ namespace LansaLin.Tests
             ((JArray)Area["captures"]).Add(new JObject { ["imgGuid"] = "C9", ["videoSerial"] = "V01", ["captureTime"] = "2026-12-03 10:00:00", ["face"] = picture, ["bigImg"] = picture });
             var found = UrbanFaceService.PeopleSearch(new PeopleSearchResquest { base64Img = path, threshold = "90", startTime = "2026-12-01 00:00:00", endTime = "2026-12-31 00:00:00", page = 1, number = 10 }, ref _token);
             Assert.Equal("1", found.total);
-            Assert.Equal("C9", found.list.imgGuid);
+            Assert.Equal("C9", Assert.Single(found.list).imgGuid);
             Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(UrbanFaceService.BigImageSearch("C9", ref _token)));
             Assert.Equal("/facePlatform/cap/C001_big.jpg", UrbanFaceService.BigImageSearch("C001", ref _token));
             Assert.Null(UrbanFaceService.BigImageSearch("none", ref _token));
