@@ -321,10 +321,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				// A running plan is stopped before saving and started again afterwards.
 				// SaveChanges throws while ExecuteStatus is Execute, so ExecuteStatus is set to
 				// Free here explicitly.
-				bool restart2 = false;
+				bool restart = false;
 				if (ExecuteStatus == PlanExecuteStatus.Execute)
 				{
-					restart2 = true;
+					restart = true;
 					StopPlan();
 					ExecuteStatus = PlanExecuteStatus.Free;
 				}
@@ -334,7 +334,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				}
 				finally
 				{
-					if (restart2)
+					if (restart)
 					{
 						bool hasChanges = HasChanges;
 						HasChanges = false;
@@ -350,14 +350,14 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				}
 				AsyncMessageBox.Show("保存成功");
 			}
-			catch (InvalidOperationException exp3)
+			catch (InvalidOperationException exp)
 			{
-				_log.Error(exp3);
-				AsyncMessageBox.Show(exp3.Message);
+				_log.Error(exp);
+				AsyncMessageBox.Show(exp.Message);
 			}
-			catch (Exception exp4)
+			catch (Exception exp)
 			{
-				_log.Error("保存预案失败", exp4);
+				_log.Error("保存预案失败", exp);
 				AsyncMessageBox.Show("保存预案失败");
 			}
 		})));
@@ -369,14 +369,14 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				SaveAsChanges();
 				AsyncMessageBox.Show("另存为预案成功");
 			}
-			catch (InvalidOperationException exp3)
+			catch (InvalidOperationException exp)
 			{
-				_log.Error(exp3);
-				AsyncMessageBox.Show(exp3.Message);
+				_log.Error(exp);
+				AsyncMessageBox.Show(exp.Message);
 			}
-			catch (Exception exp4)
+			catch (Exception exp)
 			{
-				_log.Error("另存为预案失败", exp4);
+				_log.Error("另存为预案失败", exp);
 				AsyncMessageBox.Show("另存为预案失败");
 			}
 		})));
@@ -387,14 +387,14 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 			{
 				OpenEditMode();
 			}
-			catch (InvalidOperationException exp3)
+			catch (InvalidOperationException exp)
 			{
-				_log.Error(exp3);
-				AsyncMessageBox.Show(exp3.Message);
+				_log.Error(exp);
+				AsyncMessageBox.Show(exp.Message);
 			}
-			catch (Exception exp4)
+			catch (Exception exp)
 			{
-				_log.Error("打开编辑模式失败", exp4);
+				_log.Error("打开编辑模式失败", exp);
 				AsyncMessageBox.Show("打开编辑模式失败");
 			}
 		}, () => IsEditable));
@@ -493,10 +493,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 						}
 						IsLoaded = true;
 					}
-					catch (Exception exp6)
+					catch (Exception exp)
 					{
 						ErrorMessage = "初始化预案失败";
-						_log.Error(ErrorMessage, exp6);
+						_log.Error(ErrorMessage, exp);
 						IsLoaded = false;
 						IsLoadFailed = true;
 					}
@@ -542,9 +542,9 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 					}
 					IsLoaded = true;
 				}
-				catch (Exception exp6)
+				catch (Exception exp)
 				{
-					_log.Error("初始化预案失败", exp6);
+					_log.Error("初始化预案失败", exp);
 					IsLoaded = false;
 				}
 				finally
@@ -595,10 +595,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				// anything is written.
 				for (int j = 0; j < groups.Count(); j++)
 				{
-					var group4 = groups.ElementAt(j);
-					for (int k = 0; k < group4.Count(); k++)
+					var decoderGroup = groups.ElementAt(j);
+					for (int k = 0; k < decoderGroup.Count(); k++)
 					{
-						XHSplitScreen split = group4.ElementAt(k);
+						XHSplitScreen split = decoderGroup.ElementAt(k);
 						XHMatrixDecoder decoder = getDecoderById(split.decoderid);
 						if (decoder == null)
 						{
@@ -655,10 +655,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				group s by s.decoderid;
 				for (int j = 0; j < groups.Count(); j++)
 				{
-					IGrouping<string, XHSplitScreen> group5 = groups.ElementAt(j);
-					for (int k = 0; k < group5.Count(); k++)
+					IGrouping<string, XHSplitScreen> decoderGroup = groups.ElementAt(j);
+					for (int k = 0; k < decoderGroup.Count(); k++)
 					{
-						XHSplitScreen split = group5.ElementAt(k);
+						XHSplitScreen split = decoderGroup.ElementAt(k);
 						XHMatrixDecoder decoder = getDecoderById(split.decoderid);
 						if (decoder == null)
 						{
@@ -726,10 +726,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 				XHScreenPlanDal.StartPlanToScreen(MatrixWall.WallModel.Id, PlanModel.Id);
 				ExecuteStatus = PlanExecuteStatus.Execute;
 			}
-			catch (XHNetSDKException exp1)
+			catch (XHNetSDKException exp)
 			{
 				ExecuteStatus = PlanExecuteStatus.Free;
-				throw exp1;
+				throw exp;
 			}
 			finally
 			{
@@ -782,9 +782,9 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 					}
 					StartPlan();
 				}
-				catch (XHNetSDKException exp2)
+				catch (XHNetSDKException exp)
 				{
-					throw new XHNetSDKException(exp2.ErrorCode, "重启预案失败", exp2);
+					throw new XHNetSDKException(exp.ErrorCode, "重启预案失败", exp);
 				}
 			}
 		}
@@ -960,9 +960,9 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 							LansaLinGBServerContext.StopMatrixChannel(executingCamera.Channel, executingCamera.CameraId, MatrixWall.WallModel.Id, splitscreenVM.PlanInfo.PlanModel.Id);
 						}
 					}
-					catch (Exception exp2)
+					catch (Exception exp)
 					{
-						_log.Error("单屏下墙失败", exp2);
+						_log.Error("单屏下墙失败", exp);
 					}
 				}
 			}
