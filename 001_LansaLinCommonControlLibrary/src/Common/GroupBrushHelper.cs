@@ -90,11 +90,11 @@ namespace LansaLin.CommonControlLibrary.Common
                 {
                     if (!string.IsNullOrEmpty(groupId) && _dictGroupByColorName.ContainsKey(groupId))
                     {
-                        var str1 = _dictGroupByColorName[groupId];
+                        var colorName = _dictGroupByColorName[groupId];
                         _dictGroupByColorName.Remove(groupId);
-                        if (_dictBrush.ContainsKey(str1))
+                        if (_dictBrush.ContainsKey(colorName))
                         {
-                            _dictBrush[str1] = true;
+                            _dictBrush[colorName] = true;
                         }
                     }
                 }), gId);

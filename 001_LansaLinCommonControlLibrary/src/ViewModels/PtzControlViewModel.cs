@@ -1735,23 +1735,23 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 
         public DelegateCommand<String> ActionCruiseCmd => _actionCruiseCmd ?? (_actionCruiseCmd = new DelegateCommand<string>(action =>
         {
-            OutParamsPTZCruise ret2 = new OutParamsPTZCruise();
+            OutParamsPTZCruise cruiseParam = new OutParamsPTZCruise();
             if (action == "play")
             {
                 if (SelectedCruise == null) return;
-                int ret1 = XHPtzControlDal.XHPtzSetCruise(channel.Id, 5u, SelectedCruise.CruiseIndex, SelectedCruise.CruiseName, 0, 0, 0, 0, ref ret2);
-                if (ret1 != 0)
+                int ret = XHPtzControlDal.XHPtzSetCruise(channel.Id, 5u, SelectedCruise.CruiseIndex, SelectedCruise.CruiseName, 0, 0, 0, 0, ref cruiseParam);
+                if (ret != 0)
                 {
-                    Messenger.Default.Send(ret2, MessengerTokenEnum.ShowComplementaryErrorMessageByCode);
+                    Messenger.Default.Send(cruiseParam, MessengerTokenEnum.ShowComplementaryErrorMessageByCode);
                 }
             }
             else if (action == "stop")
             {
                 // Stop needs no selected track. It sends a fixed index of 1 and an empty name.
-                int ret1 = XHPtzControlDal.XHPtzSetCruise(channel.Id, 6u, 1, "", 0, 0, 0, 0, ref ret2);
-                if (ret1 != 0)
+                int ret = XHPtzControlDal.XHPtzSetCruise(channel.Id, 6u, 1, "", 0, 0, 0, 0, ref cruiseParam);
+                if (ret != 0)
                 {
-                    Messenger.Default.Send(ret2, MessengerTokenEnum.ShowComplementaryErrorMessageByCode);
+                    Messenger.Default.Send(cruiseParam, MessengerTokenEnum.ShowComplementaryErrorMessageByCode);
                 }
             }
         }));

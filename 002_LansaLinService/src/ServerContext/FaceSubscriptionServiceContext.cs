@@ -130,8 +130,8 @@ namespace LansaLin.Service.ServerContext
                     break;
                 //订阅消息推送
                 case PushCode:
-                    var data1 = JsonConvert.DeserializeObject<PubAlarmMsg>(e.Data);
-                    OnRecevieMessageAction?.Invoke(data1);
+                    var alarmMsg = JsonConvert.DeserializeObject<PubAlarmMsg>(e.Data);
+                    OnRecevieMessageAction?.Invoke(alarmMsg);
                     break;
                 default:
                     break;
