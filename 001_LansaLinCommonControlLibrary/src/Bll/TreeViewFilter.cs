@@ -270,9 +270,9 @@ namespace LansaLin.CommonControlLibrary.Bll
             var resultFour = true;
             var resultFive = true;
             var resultSix = true;
-            var result7 = true;
-            var result8 = true;
-            var result9 = true;
+            var resultSeven = true;
+            var resultEight = true;
+            var resultNine = true;
 
 
             try
@@ -308,13 +308,13 @@ namespace LansaLin.CommonControlLibrary.Bll
                 //选中高清
                 if (IsHDChecked)
                 {
-                    result7 = cameraInfo.Cameraquality == 1;
+                    resultSeven = cameraInfo.Cameraquality == 1;
                 }
 
                 //选中标清
                 if (IsSDChecked)
                 {
-                    result8 = cameraInfo.Cameraquality == 2 || cameraInfo.Cameraquality == 3;
+                    resultEight = cameraInfo.Cameraquality == 2 || cameraInfo.Cameraquality == 3;
                 }
 
                 //组合一级和二三级单位过滤
@@ -351,15 +351,15 @@ namespace LansaLin.CommonControlLibrary.Bll
                 if (IsHDChecked && IsSDChecked)
                 {
                     //都不过滤
-                    result9 = true;
+                    resultNine = true;
                 }
                 else if (!IsHDChecked && IsSDChecked)
                 {
-                    result9 = result8;
+                    resultNine = resultEight;
                 }
                 else if (IsHDChecked && !IsSDChecked)
                 {
-                    result9 = result7;
+                    resultNine = resultSeven;
                 }
             }
             catch (Exception ex)
@@ -368,7 +368,7 @@ namespace LansaLin.CommonControlLibrary.Bll
             }
 
             //最终的聚合结果
-            var result = resultFive && resultSix && result9;
+            var result = resultFive && resultSix && resultNine;
 
             //新增关键字过滤
             if (!string.IsNullOrEmpty(Keyword))

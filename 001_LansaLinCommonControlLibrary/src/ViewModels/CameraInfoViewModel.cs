@@ -725,8 +725,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         Lable = camera.CameraInfo.Labelids,
                         CameraQuality = camera.CameraInfo.cameraquality
                     };
-                    CounterTerrorismInfo tmp = info;
-                    infos.Add(tmp);
+                    infos.Add(info);
                 }
             }
         }

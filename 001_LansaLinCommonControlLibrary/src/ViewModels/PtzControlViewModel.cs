@@ -787,18 +787,18 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 }
                 // Only "add" and "delete" reach the device here. The edit path also uses "add",
                 // with an existing number, to rename that preset in place.
-                var result1 = type == "add" ? XHPtzControlDal.XHPtzPreSet(camera, PTZSetCmd.AddPreset, (short)index, presetName) : type == "delete" ? XHPtzControlDal.XHPtzPreSet(camera, PTZSetCmd.DelPreset, (short)index, presetName) : default(OutParamsPTZPreset);
-                if (result1.nResult == 0)
+                var presetResult = type == "add" ? XHPtzControlDal.XHPtzPreSet(camera, PTZSetCmd.AddPreset, (short)index, presetName) : type == "delete" ? XHPtzControlDal.XHPtzPreSet(camera, PTZSetCmd.DelPreset, (short)index, presetName) : default(OutParamsPTZPreset);
+                if (presetResult.nResult == 0)
                 {
                     // Marks the list stale so the LoadPreset that follows fetches it again.
                     NeedLoadedPreset = true;
                     return true;
                 }
 
-                string errMsg = GB.Commons.XhSdkErrorHelp.GetErrorByCode(result1.nResult);
+                string errMsg = GB.Commons.XhSdkErrorHelp.GetErrorByCode(presetResult.nResult);
                 if (string.IsNullOrEmpty(errMsg))
                 {
-                    errMsg = $"操作错误，错误码为{result1.nResult}";
+                    errMsg = $"操作错误，错误码为{presetResult.nResult}";
                 }
                 LogHelper.Logger.Error("预置位更新出错：" + errMsg);
                 XHNotifyIcon.ShowFancyBalloon(errMsg, "提示");
