@@ -399,9 +399,10 @@ namespace LansaLin.CommonControlLibrary.ViewModels
 
                        MatrixPlanTreeViewModel.Instance.IsEnabledPlan = true;
 
-                       StartTVWallPlan(this);
-
-                       MatrixPlanTreeViewModel.Instance.StartPlan = this; //放在首页双击命令里执行，因为有时候会触发双击单击两个事件
+                       if (StartTVWallPlan(this))
+                           MatrixPlanTreeViewModel.Instance.StartPlan = this; //放在首页双击命令里执行，因为有时候会触发双击单击两个事件
+                       else
+                           MatrixPlanTreeViewModel.Instance.IsEnabledPlan = false;
                        
                    }
                });
@@ -409,7 +410,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         #endregion
 
         #region 预案相关
-        public void StartTVWallPlan(MatrixPlanTreeModel planTreeModel)
+        public bool StartTVWallPlan(MatrixPlanTreeModel planTreeModel)
         {
             try
             {
@@ -423,7 +424,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                     }
                     else
                     {
-                        return;
+                        return false;
                     }
                 }
 
@@ -451,6 +452,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 // Success is logged with status 0. The catches log the same code with status 2 and
                 // "00001".
                 XHLog.XHLogger.RabbitMqLog(XHBase.CurrentUser.Loginname, "013003129", "执行预案" + this.Name + "成功", DateTime.Now, DateTime.Now, 0, "", "", "", "N");
+                return true;
             }
             catch (XHNetSDKException ex)
             {
@@ -479,6 +481,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 LogHelper.Logger.Error("开始预案失败", ex);
                 XHNotifyIcon.ShowFancyBalloon("开始预案失败", "提示");
             }
+            return false;
         }
 
         /// <summary>

@@ -578,12 +578,11 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 XHNotifyIcon.ShowFancyBalloon(wallStoppingPlan.Name + " 正在下墙，请稍后再对电视墙执行操作...", "提示");
                 return;
             }
-            // StartTVWallPlan handles its own exceptions and cancellations, so StartPlan is
-            // assigned only when the start went through. Otherwise IsEnabledPlan is set back to
-            // false.
+            // StartTVWallPlan handles its own exceptions and cancellations and tells whether the
+            // start went through; only then is StartPlan assigned. Otherwise IsEnabledPlan is set
+            // back to false.
             this.IsEnabledPlan = true;
-            StartTVWallPlan(SelectedPlan);
-            if (_planStarted)
+            if (StartTVWallPlan(SelectedPlan))
                 this.StartPlan = SelectedPlan;
             else
                 this.IsEnabledPlan = false;
@@ -1037,7 +1036,6 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         private DelegateCommand _reNameCmd;
         private AsyncCommand _deleteCmd;
         private AsyncCommand _startOnScreenCmd;
-        private bool _planStarted;
         private AsyncCommand _stopOnScreenCmd;
 
         private DelegateCommand<DragEventArgs> _cameraNodeDropCmd;
@@ -1071,9 +1069,8 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         /// <summary>
         /// 开始上墙预案
         /// </summary>
-        public void StartTVWallPlan(MatrixPlanTreeModel planTreeModel)
+        public bool StartTVWallPlan(MatrixPlanTreeModel planTreeModel)
         {
-            _planStarted = false;
             try
             {
                 //判断是否还有预案正在预览，有则停止执行并开始新预案
@@ -1092,7 +1089,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         }
                         else
                         {
-                            return;
+                            return false;
                         }
                     }
                 }
@@ -1107,12 +1104,12 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                     }
                     else
                     {
-                        return;
+                        return false;
                     }
                 }
                 planTreeModel.StartPlan();
-                _planStarted = true;
                 XHLogger.RabbitMqLog(XHBase.CurrentUser.Loginname, "013003129", "执行预案" + SelectedPlan.Name + "成功", DateTime.Now, DateTime.Now);
+                return true;
             }
             catch (XHNetSDKException ex)
             {
@@ -1139,6 +1136,7 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 LogError("开始预案失败", ex);
                 ShowMessage("开始预案失败");
             }
+            return false;
         }
 
         /// <summary>
