@@ -30,7 +30,7 @@ namespace LansaLin.CommonControlLibrary.Common.CruiseHelper
         /// <summary>
         /// 初始点位的比较值，按构造时的对象记录
         /// </summary>
-        private readonly List<KeyValuePair<PtzCruisePoint, object[]>> originalValues = new List<KeyValuePair<PtzCruisePoint, object[]>>();
+        private readonly Dictionary<PtzCruisePoint, object[]> originalValues = new Dictionary<PtzCruisePoint, object[]>();
 
         /// <summary>
         /// With a null collection, every property stays null and nothing is listened to.
@@ -46,7 +46,7 @@ namespace LansaLin.CommonControlLibrary.Common.CruiseHelper
                 OriginalCollection = new ObservableCollection<PtzCruisePoint>(collection);                
                 foreach (var p in OriginalCollection)
                 {
-                    originalValues.Add(new KeyValuePair<PtzCruisePoint, object[]>(p, Snapshot(p)));
+                    originalValues[p] = Snapshot(p);
                 }
                
                 // This is the caller's own collection, so changes the caller makes to it are
@@ -181,8 +181,8 @@ namespace LansaLin.CommonControlLibrary.Common.CruiseHelper
             {
                 return true;
             }
-            var values = originalValues.FirstOrDefault(v => ReferenceEquals(v.Key, original)).Value;
-            if (values == null)
+            object[] values;
+            if (!originalValues.TryGetValue(original, out values))
             {
                 values = Snapshot(original);
             }
