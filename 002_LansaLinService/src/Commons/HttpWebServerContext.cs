@@ -522,9 +522,8 @@ namespace LansaLin.Service.Commons
             string result = null;
             LogHelper.Logger.Info("PostFile调用开始，输入参数：" + url);
             using (WebClient webclient = new WebClient())
+            using (var completedEvent = new System.Threading.ManualResetEventSlim(false))
             {
-                bool isCompleted = false;
-                var completedEvent = new System.Threading.ManualResetEventSlim(false);
                 webclient.Encoding = Encoding.UTF8;
 
                 webclient.UploadFileCompleted += (sender, e) =>
@@ -535,7 +534,6 @@ namespace LansaLin.Service.Commons
                         // those cases.
                         result = Encoding.UTF8.GetString(e.Result);
                     }
-                    isCompleted = true;
                     completedEvent.Set();
                 };
 
@@ -551,10 +549,7 @@ namespace LansaLin.Service.Commons
                 {
                     System.Threading.SynchronizationContext.SetSynchronizationContext(callerContext);
                 }
-                while (!isCompleted)//等待上传完成
-                {
-                    completedEvent.Wait();
-                }
+                completedEvent.Wait();//等待上传完成
             }
 
             return result;
