@@ -93,6 +93,8 @@ namespace LansaLin.Tests
             // cam-001, about 520 m away, belongs to an org above zhangsan's: he gets his own cameras only.
             Assert.Equal(new[] { "cam-002", "cam-003", "cam-001" }, ChannelinfoServerContext.GetNearestCameraByLayer("1", "实验小学", "118.785,32.042", 600).Select(c => c.Id));
             Assert.Equal(new[] { "cam-002", "cam-003" }, ChannelinfoServerContext.GetNearestCameraByLayer("2", "实验小学", "118.785,32.042", 600).Select(c => c.Id));
+            // Near the east gate only cam-001 lies within 100 m, and zhangsan may not see it.
+            Assert.Null(ChannelinfoServerContext.GetNearestCameraByLayer("2", "东门", "118.78,32.04", 100));
         }
 
         [Fact]

@@ -26,7 +26,8 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             DeviceItems = new ObservableCollection<PlanSettingTreeItemModel>();
             // ExpandedChangedAction is reached through the type, so every instance receives every
             // expand change in any tree. The handler ignores which node changed and checks only
-            // its own state, so one expansion can start loads in several groups.
+            // its own state, so one expansion can start loads in several groups. A node with
+            // nothing left to load lets go of the event the next time it fires.
             DeviceModel.ExpandedChangedAction += ExpandedChanged;
 
             DevTreeType = DeviceTreeType.Group;
@@ -82,7 +83,6 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                     GroupInfo = new Channelgroupinfo();
                 }
                 Load(PririBexRequestUrl.GetPlatformListRequestUri);
-                IsLoaded = true;
             });
         }
 
@@ -112,9 +112,11 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 // than the number of items added.
                 _rowCount = info.Count;
                 LoadCamerasCompelete(_isFirstLoad);
+                IsLoaded = true;
             }
             catch (Exception ex)
             {
+                // Left unloaded, so a later expand change loads the group again.
                 IsLoaded = false;
             }
             finally
@@ -385,9 +387,13 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         /// <param name="device"></param>
         void ExpandedChanged(DeviceModel device)
         {
-            // Only a group that is neither loading nor loaded starts a load. Camera nodes and the
-            // placeholder never do.
-            if (!_isLoading && !IsLoaded && DevTreeType == DeviceTreeType.Group)
+            // Only a group that is neither loading nor loaded starts a load. Camera nodes, the
+            // placeholder and loaded groups never do, and unsubscribe so they can be collected.
+            if (IsLoaded || DevTreeType != DeviceTreeType.Group)
+            {
+                DeviceModel.ExpandedChangedAction -= ExpandedChanged;
+            }
+            else if (!_isLoading)
             {
                 LoadDevice();
             }

@@ -326,15 +326,17 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         /// </summary>
         public DelegateCommand<string> SelectionChangedCommand => _selectionChangedCommand ?? (_selectionChangedCommand = new DelegateCommand<string>(timestring =>
         {
-            // CurrentSplitScreen is only a guard here. The parsed interval is applied to every
-            // cell, grouped or not. Text that fails to parse gives 0, which blocks the next save.
+            // The parsed interval is applied to the cells of the current cell's group, or to the
+            // current cell alone when it has no group. Text that fails to parse gives 0, which
+            // blocks the next save.
             if(CurrentSplitScreen == null)
             {
                 return;
             }
             int time = 0;
             int.TryParse(timestring,out time);
-            foreach (var item in LstScreenCell)
+            string gid = CurrentSplitScreen.ScreenModel.opGroupId;
+            foreach (var item in LstScreenCell.Where(s => s == CurrentSplitScreen || (!string.IsNullOrEmpty(gid) && s.ScreenModel.opGroupId == gid)))
             {
                 if(item != null)
                 {
@@ -479,8 +481,8 @@ namespace LansaLin.CommonControlLibrary.ViewModels
             }
 
             CurrentHasPressCtrl = false;
-            // This throws NullReferenceException when no cell has been clicked yet.
-            this.LstSelectedChannelModel = CurrentSplitScreen.Cameras;
+            // Before any cell has been clicked there is no current cell and no list to show.
+            this.LstSelectedChannelModel = CurrentSplitScreen?.Cameras;
         }
         /// <summary>
         /// 合并分组
@@ -785,9 +787,13 @@ namespace LansaLin.CommonControlLibrary.ViewModels
         {
             try
             {
-                // Only pending cells are rebuilt. Each one gets its own new camera collection from
-                // the snapshot, so cells that were grouped no longer share one collection.
+                // Only pending cells are rebuilt from the snapshot. The cameras they hold now are
+                // first freed in the tree, and those of the snapshot are taken again below.
                 var screens = LstScreenCell.Where(s => s.DataState != DataRowState.Detached && s.DataState != DataRowState.Unchanged);
+                foreach (ChannelinfoExtend targetChannelModel in screens.SelectMany(s => s.Cameras).Select(c => LstChannelModel.SingleOrDefault(m => m.Id == c.Id)).Where(m => m != null).ToList())
+                {
+                    targetChannelModel.Enable = true;
+                }
                 foreach (MatrixSplitScreenViewModel screen in screens)
                 {
                     screen.DataState = DataRowState.Detached;
@@ -803,6 +809,14 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         if (cameraIds == null || cameraIds.Count < 1)
                         {
                             continue;
+                        }
+                        // A cell of the group that is not rebuilt, or is rebuilt already, lends its
+                        // collection, whose cameras are taken already, so the group shares one again.
+                        MatrixSplitScreenViewModel groupCell = LstScreenCell.FirstOrDefault(s => s != screen && s.ScreenModel.opGroupId == originalScreen.ScreenModel.opGroupId && (s.DataState == DataRowState.Detached || s.DataState == DataRowState.Unchanged));
+                        if (groupCell != null)
+                        {
+                            screen.Cameras = groupCell.Cameras;
+                            cameraIds.Clear();
                         }
                         foreach (string id in cameraIds)
                         {
@@ -827,6 +841,8 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                 {
                     screen.Selected = false;
                 }
+                // The right-hand list follows the current cell's collection, which may be new.
+                this.LstSelectedChannelModel = CurrentSplitScreen?.Cameras;
                 CurrentHasPressCtrl = false;
             }
             catch (Exception ex)

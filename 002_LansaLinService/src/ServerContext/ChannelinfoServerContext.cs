@@ -405,9 +405,8 @@ namespace LansaLin.Service.ServerContext
                 }
                 // A CameraGroup with no CameraID adds an empty entry to the joined id list.
                 var cameraIds = string.Join(",", channelinfos.Select(i => i.cameraId));
-                // Throws ArgumentNullException if the camera lookup returns null, such as on the
-                // no-permission reply.
-                return GetChannelinfoByIds(userid, cameraIds).ToList();
+                // Null when the camera lookup gives null, such as on the no-permission reply.
+                return GetChannelinfoByIds(userid, cameraIds)?.ToList();
             }
             else
             {

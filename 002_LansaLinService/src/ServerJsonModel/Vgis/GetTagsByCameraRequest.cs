@@ -20,6 +20,6 @@ namespace LansaLin.Service.ServerJsonModel.Vgis
         /// 比如标签被隐藏后如果想继续查询仅仅传“u”（可编辑，可显示），
         /// 上传“h”时将不会返回被隐藏的标签。
         /// </summary>
-        public int state { get; set; }
+        public string state { get; set; }
     }
 }
