@@ -816,15 +816,17 @@ namespace LansaLin.CommonControlLibrary.ViewModels
                         if (groupCell != null)
                         {
                             screen.Cameras = groupCell.Cameras;
-                            cameraIds.Clear();
                         }
-                        foreach (string id in cameraIds)
+                        else
                         {
-                            ChannelinfoExtend targetChannelModel = LstChannelModel.SingleOrDefault(c => c.Id == id);
-                            if (targetChannelModel != null)
+                            foreach (string id in cameraIds)
                             {
-                                targetChannelModel.Enable = false;
-                                screen.Cameras.Add(targetChannelModel);
+                                ChannelinfoExtend targetChannelModel = LstChannelModel.SingleOrDefault(c => c.Id == id);
+                                if (targetChannelModel != null)
+                                {
+                                    targetChannelModel.Enable = false;
+                                    screen.Cameras.Add(targetChannelModel);
+                                }
                             }
                         }
                         screen.ScreenModel.opGroupId = originalScreen.ScreenModel.opGroupId;
